@@ -26,8 +26,12 @@ public static class Program
             return Save(args[1], args[2]);
         case "load":
             return Load(args[1]);
+        case "pinch":
+            return Helpers.Pinch();
+        case "loading":
+            return Helpers.Loading((args.Length > 1) ? args[1] : "LOADING");
         }
-        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE");
+        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD]");
         return 1;
     }
 

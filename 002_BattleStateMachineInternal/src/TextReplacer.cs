@@ -1,0 +1,47 @@
+/// <summary>
+/// Text built from a pattern of slots: fixed text, or the value of a numbered slot.
+/// </summary>
+public class TextReplacer
+{
+	public class TextReplacerSlot
+	{
+		private readonly string text;
+		private readonly int index = -1;
+		private readonly int digits;
+
+		/// <summary>The value of slot index.</summary>
+		public TextReplacerSlot(int index)
+		{
+			this.index = index;
+		}
+
+		/// <summary>The value of slot index, a number padded with zeros to the digits given.</summary>
+		public TextReplacerSlot(int index, int digits)
+		{
+			this.index = index;
+			this.digits = digits;
+		}
+
+		/// <summary>Fixed text.</summary>
+		public TextReplacerSlot(string text)
+		{
+			this.text = text;
+		}
+	}
+
+	public class TextReplacerSlotPattern
+	{
+		private readonly TextReplacerSlot[] slots;
+
+		public TextReplacerSlotPattern(TextReplacerSlot[] slots)
+		{
+			this.slots = slots;
+		}
+
+		/// <summary>Fixed texts only.</summary>
+		public TextReplacerSlotPattern(string[] texts)
+		{
+			this.slots = System.Array.ConvertAll(texts, t => new TextReplacerSlot(t));
+		}
+	}
+}

@@ -1,0 +1,195 @@
+// Stand-in of the Unity engine (not Unity): log, application paths, resources, attributes and the plain
+// components that only keep their state (renderer, material, collider, text mesh, IMGUI).
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.WriteLine(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.WriteLine("Warning: " + message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.WriteLine("Error: " + message);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Console.WriteLine("Exception: " + exception);
+        }
+    }
+
+    public enum SystemLanguage
+    {
+        English = 10,
+        Japanese = 22,
+    }
+
+    public static class Application
+    {
+        /// <summary>A folder of this machine; a host or a test may point it elsewhere.</summary>
+        public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-persistent");
+
+        public static string streamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+
+        public static SystemLanguage systemLanguage
+        {
+            get { return SystemLanguage.Japanese; }
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+        public byte[] bytes { get; internal set; }
+    }
+
+    public static class Resources
+    {
+        /// <summary>The folder that Resources.Load reads: Resources/ beside the program.</summary>
+        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        public static Object Load(string path)
+        {
+            string file = Path.Combine(root, path);
+            if (!File.Exists(file))
+            {
+                return null;
+            }
+            byte[] bytes = File.ReadAllBytes(file);
+            return new TextAsset { name = Path.GetFileNameWithoutExtension(path), bytes = bytes, text = System.Text.Encoding.UTF8.GetString(bytes) };
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public HeaderAttribute(string header)
+        {
+        }
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
+        public float GetFloat(string name)
+        {
+            return floats.TryGetValue(name, out float value) ? value : 0f;
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            floats[name] = value;
+        }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public Material material = new Material();
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+    }
+
+    public class TextMesh : Component
+    {
+        public string text;
+    }
+
+    public static class Screen
+    {
+        public static int width = 1136;
+        public static int height = 640;
+    }
+
+    public class GUIContent
+    {
+        public string text;
+
+        public GUIContent(string text)
+        {
+            this.text = text;
+        }
+    }
+
+    public sealed class GUILayoutOption
+    {
+    }
+
+    /// <summary>Immediate-mode GUI with nothing drawn and nobody to click: each control hands back its value.</summary>
+    public static class GUILayout
+    {
+        public static void BeginArea(Rect screenRect)
+        {
+        }
+
+        public static void EndArea()
+        {
+        }
+
+        public static void BeginVertical()
+        {
+        }
+
+        public static void EndVertical()
+        {
+        }
+
+        public static void BeginHorizontal()
+        {
+        }
+
+        public static void EndHorizontal()
+        {
+        }
+
+        public static bool Toggle(bool value, GUIContent content)
+        {
+            return value;
+        }
+
+        public static void Label(GUIContent content, params GUILayoutOption[] options)
+        {
+        }
+
+        public static GUILayoutOption Width(float width)
+        {
+            return new GUILayoutOption();
+        }
+
+        public static float HorizontalSlider(float value, float leftValue, float rightValue)
+        {
+            return Mathf.Clamp(value, Math.Min(leftValue, rightValue), Math.Max(leftValue, rightValue));
+        }
+    }
+}
