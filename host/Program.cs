@@ -30,8 +30,10 @@ public static class Program
             return Helpers.Pinch();
         case "loading":
             return Helpers.Loading((args.Length > 1) ? args[1] : "LOADING");
+        case "menu":
+            return Screens.Menu((args.Length > 1) ? args[1] : "1");
         }
-        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD]");
+        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag]");
         return 1;
     }
 

@@ -27,6 +27,7 @@ public class GUIScreenBase : GUIScreen
 
 	public override void ShowGUI()
 	{
+		SetCommonUI();
 		base.ShowGUI();
 	}
 

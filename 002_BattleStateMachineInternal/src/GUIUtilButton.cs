@@ -25,7 +25,10 @@ public class GUIUtilButton : GUICollider
 	public void ChangeSpriteAndBoxCollider(string sprName)
 	{
 		BoxCollider bc  = gameObject.GetComponent<BoxCollider>();
-		Rect rec = new Rect(0,0,0,0);
+		UISprite sprite = gameObject.GetComponent<UISprite>();
+		sprite.spriteName = sprName;
+		sprite.MakePixelPerfect();
+		Rect rec = new Rect(0,0,sprite.width,sprite.height);
 		Vector3 vs = bc.size;
 		vs.x = rec.width;
 		vs.y = rec.height;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameWebAPI;
+using static GameWebAPI;
 
 /// <summary>
 /// Laboratory情報

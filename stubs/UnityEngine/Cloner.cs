@@ -123,7 +123,7 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (type.IsSerializable && !type.IsValueType && type.Assembly != typeof(object).Assembly)
+            if (type.IsDefined(typeof(SerializableAttribute), false) && !type.IsValueType && type.Assembly != typeof(object).Assembly)
             {
                 object copy = memberwiseClone.Invoke(value, null);
                 map[value] = copy;

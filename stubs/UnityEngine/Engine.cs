@@ -59,15 +59,41 @@ namespace UnityEngine
         /// <summary>The folder that Resources.Load reads: Resources/ beside the program.</summary>
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
+        private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+        /// <summary>
+        /// The asset at path, named without its extension as in Unity: a prefab from its view file (.prefab.json),
+        /// else a text asset (.txt, .json, .bytes); null when there is none.
+        /// </summary>
         public static Object Load(string path)
         {
-            string file = Path.Combine(root, path);
-            if (!File.Exists(file))
+            if (loaded.TryGetValue(path, out Object asset) && asset)
             {
-                return null;
+                return asset;
             }
-            byte[] bytes = File.ReadAllBytes(file);
-            return new TextAsset { name = Path.GetFileNameWithoutExtension(path), bytes = bytes, text = System.Text.Encoding.UTF8.GetString(bytes) };
+            string file = Path.Combine(root, path);
+            if (File.Exists(file + ".prefab.json"))
+            {
+                asset = View.Build(File.ReadAllText(file + ".prefab.json"));
+            }
+            else
+            {
+                foreach (string ext in new[] { ".txt", ".json", ".bytes" })
+                {
+                    if (File.Exists(file + ext))
+                    {
+                        byte[] bytes = File.ReadAllBytes(file + ext);
+                        asset = new TextAsset { bytes = bytes, text = System.Text.Encoding.UTF8.GetString(bytes) };
+                        break;
+                    }
+                }
+            }
+            if (asset != null)
+            {
+                asset.name = Path.GetFileName(path);
+                loaded[path] = asset;
+            }
+            return asset;
         }
     }
 
@@ -191,5 +217,14 @@ namespace UnityEngine
         {
             return Mathf.Clamp(value, Math.Min(leftValue, rightValue), Math.Max(leftValue, rightValue));
         }
+    }
+}
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public int width;
+        public int height;
     }
 }

@@ -119,6 +119,11 @@ namespace UnityEngine
         {
             return Runner.FindObjectsOfType(type).ToArray();
         }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Runner.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+        }
     }
 
     public sealed class GameObject : Object

@@ -1,0 +1,6 @@
+/// <summary>
+/// The laboratory dialog.
+/// </summary>
+public class CMD_Laboratory : CMD
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The base types of the web API's requests and responses.
+/// </summary>
+public class WebAPI
+{
+	public class ResponseData
+	{
+	}
+}
