@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using LitJson;
 using PersistentData;
@@ -30,10 +31,12 @@ public static class Program
             return Helpers.Pinch();
         case "loading":
             return Helpers.Loading((args.Length > 1) ? args[1] : "LOADING");
+        case "multi":
+            return Multi.Run(args.Skip(1).ToArray());
         case "menu":
             return Screens.Menu((args.Length > 1) ? args[1] : "1");
         }
-        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag]");
+        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag] | multi CALL [ARGS] [+ CALL ...]");
         return 1;
     }
 

@@ -13,6 +13,10 @@ namespace UnityEngine
 
         public static Object Clone(Object original, Transform parent)
         {
+            if (original == null)
+            {
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            }
             GameObject source = (original is GameObject go) ? go : ((Component)original).gameObject;
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<GameObject> made = new List<GameObject>();

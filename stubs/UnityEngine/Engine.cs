@@ -46,6 +46,23 @@ namespace UnityEngine
         {
             get { return SystemLanguage.Japanese; }
         }
+
+        /// <summary>The scene asked for last; the stand-in records it and loads nothing.</summary>
+        public static int loadedLevel { get; private set; }
+
+        public static string loadedLevelName { get; private set; }
+
+        public static void LoadLevel(int index)
+        {
+            loadedLevel = index;
+            loadedLevelName = null;
+        }
+
+        public static void LoadLevel(string name)
+        {
+            loadedLevel = -1;
+            loadedLevelName = name;
+        }
     }
 
     public class TextAsset : Object

@@ -65,7 +65,7 @@ namespace UnityEngine
                     return true;
                 }
                 Step();
-                if (coroutines.Count > 0 && i % 8 == 0)
+                if (WWW.IsFetching)
                 {
                     System.Threading.Thread.Sleep(1);
                 }

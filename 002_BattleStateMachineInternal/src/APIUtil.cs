@@ -1,0 +1,115 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using LitJson;
+using UnityEngine;
+
+/// <summary>
+/// Sends the game's requests to its web API as JSON over HTTP, to the server that the ServerSetting resource names,
+/// and parses the replies: one JSON array, a reply for each request in order. A refusal comes back as
+/// { "error": { "code", "message" } } with an HTTP error status.
+/// </summary>
+public class APIUtil : MonoBehaviour
+{
+	public const int TASK_SUCCESS = 1;
+
+	public const int TASK_ERROR = 0;
+
+	private static APIUtil instance;
+
+	private int requestID = 1;
+
+	/// <summary>Error dialogs offer only their close button.</summary>
+	public bool alertOnlyCloseButton;
+
+	public static APIUtil Instance()
+	{
+		if (instance == null)
+		{
+			instance = new GameObject("APIUtil").AddComponent<APIUtil>();
+			DontDestroyOnLoad(instance.gameObject);
+		}
+		return instance;
+	}
+
+	public int GetRequestID()
+	{
+		return requestID;
+	}
+
+	public void UpdateRequestID()
+	{
+		requestID++;
+	}
+
+	/// <summary>
+	/// Sends one request; onResult gets whether it succeeded and the reply. A failure also throws a
+	/// WebAPIException, after onException has it.
+	/// </summary>
+	public IEnumerator API_Request<TReq, TRes>(WebAPI.RequestHeader<TReq, TRes> request, Action<bool, TRes> onResult, Action<WebAPIException> onException)
+		where TReq : WebAPI.RequestDataBase, new()
+		where TRes : WebAPI.ResponseData, new()
+	{
+		APIRequestList requestList = new APIRequestList();
+		TRes response = null;
+		requestList.AddRequest(request, json => response = JsonMapper.ToObject<TRes>(json));
+		WebAPIException error = null;
+		yield return API_RequestList(requestList, request.retry, e => error = e);
+		if (onResult != null)
+		{
+			onResult(error == null, response);
+		}
+		if (error != null)
+		{
+			if (onException != null)
+			{
+				onException(error);
+			}
+			throw error;
+		}
+	}
+
+	/// <summary>
+	/// Sends the requests of the list as one request and hands each reply to its own callback; a failure goes to
+	/// onError. With retry, a request that cannot reach the server is sent once more.
+	/// </summary>
+	public IEnumerator API_RequestList(APIRequestList requestList, bool retry, Action<WebAPIException> onError)
+	{
+		for (int send = 0; ; send++)
+		{
+			WWW www = new WWW(ServerSetting.Load().ApiURL, Encoding.UTF8.GetBytes(requestList.JsonSerialize()), new Dictionary<string, string> { { "Content-Type", "application/json" } });
+			yield return www;
+			if (string.IsNullOrEmpty(www.error))
+			{
+				JsonData replies = JsonMapper.ToObject(www.text);
+				for (int i = 0; i < replies.Count; i++)
+				{
+					requestList.CallOnRecieved(i, replies[i].ToJson());
+				}
+				yield break;
+			}
+			int status = 0;
+			int.TryParse(www.error.Split(' ')[0], out status);
+			if (status == 0 && retry && send == 0)
+			{
+				continue;
+			}
+			onError(ToException(www, status));
+			yield break;
+		}
+	}
+
+	private static WebAPIException ToException(WWW www, int status)
+	{
+		try
+		{
+			JsonData error = JsonMapper.ToObject(www.text)["error"];
+			return new WebAPIException((string)error["message"], status, (string)error["code"]);
+		}
+		catch (Exception)
+		{
+			return new WebAPIException(www.error, status, "C-NW01");
+		}
+	}
+}
