@@ -33,10 +33,16 @@ public static class Program
             return Helpers.Loading((args.Length > 1) ? args[1] : "LOADING");
         case "multi":
             return Multi.Run(args.Skip(1).ToArray());
+        case "banner":
+            return Downloads.Banner(args.Skip(1).ToArray());
+        case "download":
+            return Downloads.Download();
+        case "transfer":
+            return Downloads.Transfer(args[1], args[2], args.Skip(3).ToArray());
         case "menu":
             return Screens.Menu((args.Length > 1) ? args[1] : "1");
         }
-        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag] | multi CALL [ARGS] [+ CALL ...]");
+        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag] | multi CALL [ARGS] [+ CALL ...] | banner ID=URL... | download | transfer FOLDER ROOT EXT...");
         return 1;
     }
 

@@ -32,6 +32,7 @@ public class GUIMain : MonoBehaviour
 	private void OnDestroy()
 	{
 		instance = null;
+		isBarrierON = false;
 	}
 
 	public static GameObject GetUIRoot()

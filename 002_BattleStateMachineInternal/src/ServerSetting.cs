@@ -16,6 +16,12 @@ public class ServerSetting
 		get { return "http://" + host + ":" + apiPort + "/api"; }
 	}
 
+	/// <summary>The server's files: banners and asset bundles.</summary>
+	public string FileURL
+	{
+		get { return "http://" + host + ":" + apiPort + "/files/"; }
+	}
+
 	public static ServerSetting Load()
 	{
 		if (setting == null)

@@ -36,6 +36,9 @@ namespace GameServer
 
         public static int ChatPort { get; private set; }
 
+        /// <summary>The folder whose files are served under /files/ (banners, asset bundles).</summary>
+        public static string FilesRoot = Path.Combine(AppContext.BaseDirectory, "files");
+
         /// <summary>Starts the server once in this process, from a new copy of the seed.</summary>
         public static void Start()
         {
@@ -85,6 +88,19 @@ namespace GameServer
             int status = 200;
             try
             {
+                if (context.Request.Url.AbsolutePath.StartsWith("/files/"))
+                {
+                    string file = Path.Combine(FilesRoot, Uri.UnescapeDataString(context.Request.Url.AbsolutePath.Substring("/files/".Length)));
+                    if (File.Exists(file))
+                    {
+                        Write(context, 200, File.ReadAllBytes(file));
+                    }
+                    else
+                    {
+                        Write(context, 404, new byte[0]);
+                    }
+                    return;
+                }
                 string json = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
                 JsonData requests = JsonMapper.ToObject(json);
                 List<string> replies = new List<string>();

@@ -40,7 +40,8 @@ namespace UnityEngine
         /// <summary>A folder of this machine; a host or a test may point it elsewhere.</summary>
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-persistent");
 
-        public static string streamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        /// <summary>As in the editor: Assets/StreamingAssets of the project, here beside the program.</summary>
+        public static string streamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Assets", "StreamingAssets");
 
         public static SystemLanguage systemLanguage
         {
@@ -100,7 +101,7 @@ namespace UnityEngine
                     if (File.Exists(file + ext))
                     {
                         byte[] bytes = File.ReadAllBytes(file + ext);
-                        asset = new TextAsset { bytes = bytes, text = System.Text.Encoding.UTF8.GetString(bytes) };
+                        asset = new TextAsset { bytes = bytes, text = new StreamReader(new MemoryStream(bytes), true).ReadToEnd() };
                         break;
                     }
                 }
@@ -243,5 +244,35 @@ namespace UnityEngine
     {
         public int width;
         public int height;
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+
+        /// <summary>Takes the image's size from its PNG or JPEG header; no pixels are kept. False for other data.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            if (data.Length >= 24 && data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+            {
+                width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+                height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+                return true;
+            }
+            for (int i = 2; data.Length >= 4 && data[0] == 0xFF && data[1] == 0xD8 && i + 9 < data.Length; i += 2 + ((data[i + 2] << 8) | data[i + 3]))
+            {
+                if (data[i + 1] == 0xC0 || data[i + 1] == 0xC2)
+                {
+                    height = (data[i + 5] << 8) | data[i + 6];
+                    width = (data[i + 7] << 8) | data[i + 8];
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 }

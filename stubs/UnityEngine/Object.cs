@@ -305,6 +305,29 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Calls the method of that name, taking the value, on every component of this object and its children.</summary>
+        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = false;
+            foreach (MonoBehaviour c in GetComponentsInChildren<MonoBehaviour>())
+            {
+                for (Type t = c.GetType(); t != null; t = t.BaseType)
+                {
+                    MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { value.GetType() }, null);
+                    if (m != null)
+                    {
+                        m.Invoke(c, new[] { value });
+                        received = true;
+                        break;
+                    }
+                }
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver.");
+            }
+        }
+
         internal void DestroyTree()
         {
             if (destroyed)
@@ -324,6 +347,12 @@ namespace UnityEngine
             destroyed = true;
             Runner.Forget(this);
         }
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver,
+        DontRequireReceiver,
     }
 
     public class Component : Object

@@ -73,7 +73,10 @@ namespace UnityEngine
             return condition();
         }
 
-        /// <summary>Destroys every object of the scene, as a scene load does (objects kept by DontDestroyOnLoad stay).</summary>
+        /// <summary>
+        /// Destroys every object of the scene, as a scene load does: all of them, with the coroutines and the clock,
+        /// for a new start; or all but those kept by DontDestroyOnLoad.
+        /// </summary>
         public static void Clear(bool all = true)
         {
             foreach (GameObject go in gameObjects.Where(g => g.transform.parent == null && (all || !g.dontDestroyOnLoad)).ToArray())
@@ -84,6 +87,7 @@ namespace UnityEngine
             {
                 coroutines.Clear();
                 scheduled.Clear();
+                Time.Reset();
             }
         }
 
@@ -409,11 +413,14 @@ namespace UnityEngine
 
     public static class Time
     {
+        private static double clock;
+        private static double realClock;
+
         public static float timeScale = 1f;
-        public static float time { get; private set; }
+        public static float time { get { return (float)clock; } }
         public static float deltaTime { get; private set; } = Runner.FrameStep;
         public static float unscaledDeltaTime { get; private set; } = Runner.FrameStep;
-        public static float realtimeSinceStartup { get; private set; }
+        public static float realtimeSinceStartup { get { return (float)realClock; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance(float step)
@@ -421,8 +428,16 @@ namespace UnityEngine
             frameCount++;
             unscaledDeltaTime = step;
             deltaTime = step * timeScale;
-            time += deltaTime;
-            realtimeSinceStartup += step;
+            clock += deltaTime;
+            realClock += step;
+        }
+
+        internal static void Reset()
+        {
+            clock = 0;
+            realClock = 0;
+            frameCount = 0;
+            timeScale = 1f;
         }
     }
 }
