@@ -39,10 +39,12 @@ public static class Program
             return Downloads.Download();
         case "transfer":
             return Downloads.Transfer(args[1], args[2], args.Skip(3).ToArray());
+        case "present":
+            return Present.Run(args.Skip(1).ToArray());
         case "menu":
             return Screens.Menu((args.Length > 1) ? args[1] : "1");
         }
-        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag] | multi CALL [ARGS] [+ CALL ...] | banner ID=URL... | download | transfer FOLDER ROOT EXT...");
+        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag] | multi CALL [ARGS] [+ CALL ...] | banner ID=URL... | download | transfer FOLDER ROOT EXT... | present [receive N|receive-all|history]");
         return 1;
     }
 

@@ -16,6 +16,16 @@ public class APIUtil : MonoBehaviour
 
 	public const int TASK_ERROR = 0;
 
+	/// <summary>
+	/// The calls that API_ExecCommon makes, each storing its answer in DataMng.
+	/// </summary>
+	public enum API_EXEC_TYPE
+	{
+		PR_LIST,
+		PR_RECEIVE,
+		PR_RECEIVEHISTORY,
+	}
+
 	private static APIUtil instance;
 
 	private int requestID = 1;
@@ -41,6 +51,62 @@ public class APIUtil : MonoBehaviour
 	public void UpdateRequestID()
 	{
 		requestID++;
+	}
+
+	/// <summary>
+	/// Makes a call of the present box and stores its answer in DataMng; callback gets TASK_SUCCESS or TASK_ERROR.
+	/// isErrorPopUp shows the error alert, isPopUpOn the loading indicator while the call runs.
+	/// </summary>
+	public void API_ExecCommon(API_EXEC_TYPE type, WebAPI.RequestDataBase req, Action<int> callback, bool isErrorPopUp = true, bool isPopUpOn = true)
+	{
+		switch (type)
+		{
+		case API_EXEC_TYPE.PR_LIST:
+			ExecCommon(new GameWebAPI.PR_PrizeData { queryData = (GameWebAPI.PR_Req_PrizeData)req }, r => DataMng.Instance().RespDataPR_PrizeData = r, callback, isErrorPopUp, isPopUpOn);
+			break;
+		case API_EXEC_TYPE.PR_RECEIVE:
+			ExecCommon(new GameWebAPI.PR_PrizeReceiveIds { queryData = (GameWebAPI.PR_Req_PrizeReceiveIds)req }, r => DataMng.Instance().RespDataPR_PrizeReceiveIds = r, callback, isErrorPopUp, isPopUpOn);
+			break;
+		case API_EXEC_TYPE.PR_RECEIVEHISTORY:
+			ExecCommon(new GameWebAPI.PR_PrizeReceiveHistory { queryData = (GameWebAPI.PR_Req_PrizeReceiveHistory)req }, r => DataMng.Instance().RespDataPR_PrizeReceiveHistory = r, callback, isErrorPopUp, isPopUpOn);
+			break;
+		}
+	}
+
+	private void ExecCommon<TReq, TRes>(WebAPI.RequestHeader<TReq, TRes> request, Action<TRes> store, Action<int> callback, bool isErrorPopUp, bool isPopUpOn)
+		where TReq : WebAPI.RequestDataBase, new()
+		where TRes : WebAPI.ResponseData, new()
+	{
+		if (isPopUpOn)
+		{
+			Loading.Display();
+		}
+		APIRequestTask task = APIRequestHelper.New(() => API_Request(request, (bool isSuccess, TRes response) =>
+		{
+			if (isSuccess)
+			{
+				store(response);
+			}
+		}, null), false);
+		if (!isErrorPopUp)
+		{
+			task.OnError = NoAlert;
+		}
+		StartCoroutine(task.Start(() => EndExecCommon(callback, TASK_SUCCESS, isPopUpOn), e => EndExecCommon(callback, TASK_ERROR, isPopUpOn)));
+	}
+
+	private static IEnumerator NoAlert(WebAPIException exception)
+	{
+		yield break;
+	}
+
+	private static void EndExecCommon(Action<int> callback, int result, bool isPopUpOn)
+	{
+		if (isPopUpOn)
+		{
+			Loading.Invisible();
+		}
+		callback(result);
 	}
 
 	/// <summary>

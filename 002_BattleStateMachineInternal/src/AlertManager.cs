@@ -1,5 +1,7 @@
+using static GameWebAPI;
+
 /// <summary>
-/// Opens the alert dialog of an alert code.
+/// Opens the alert dialog of an alert code, with its title and text from the message master when it has the code.
 /// </summary>
 public static class AlertManager
 {
@@ -10,6 +12,13 @@ public static class AlertManager
 	{
 		CMD_Alert alert = (CMD_Alert)GUIMain.ShowCommonDialog(onClosed, "CMD_Alert");
 		alert.Title = alertCode;
+		RespDataMA_MessageM master = MasterDataMng.Instance().RespDataMA_MessageM;
+		RespDataMA_MessageM.MessageM message = (master != null) ? System.Array.Find(master.messageM, m => m.messageCode == alertCode) : null;
+		if (message != null)
+		{
+			alert.Title = message.title;
+			alert.Info = message.messageText;
+		}
 		return alert;
 	}
 }

@@ -56,6 +56,14 @@ public class CMD : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The dialog's close button.
+	/// </summary>
+	private void OnClickedClose()
+	{
+		ClosePanel(true);
+	}
+
+	/// <summary>
 	/// Hides the dialog's body, e.g. while its data loads; the dialog keeps running.
 	/// </summary>
 	public void HideDLG()

@@ -35,12 +35,6 @@ public class CMD_Alert : CMD
 		retryButton.SetActive(isShow);
 	}
 
-	private void OnClickedClose()
-	{
-		selectButton = CLOSE;
-		ClosePanel(true);
-	}
-
 	private void OnClickedRetry()
 	{
 		selectButton = RETRY;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameWebAPI;
+using static GameWebAPI;
 
 public class GUIListPresentPartsData
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameWebAPI;
+using static GameWebAPI;
 
 public class GUISelectPresentHistryPanel : GUISelectPanelBSPartsUD 
 {

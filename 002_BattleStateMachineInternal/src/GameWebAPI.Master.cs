@@ -14,6 +14,55 @@ public partial class GameWebAPI
 		}
 	}
 
+	public class RespDataMA_GetSoulM : WebAPI.ResponseData
+	{
+		public SoulM[] soulM;
+
+		public class SoulM
+		{
+			public string soulId;
+			public string soulName;
+		}
+	}
+
+	public class RespDataMA_GetAssetCategoryM : WebAPI.ResponseData
+	{
+		public AssetCategoryM[] assetCategoryM;
+
+		public class AssetCategoryM
+		{
+			public string assetCategoryId;
+			public string assetTitle;
+		}
+	}
+
+	public class RespDataMA_GetItemM : WebAPI.ResponseData
+	{
+		public ItemM[] itemM;
+
+		public class ItemM
+		{
+			public string itemId;
+			public string name;
+			public string img;
+		}
+	}
+
+	/// <summary>
+	/// The texts of the alerts, by their code.
+	/// </summary>
+	public class RespDataMA_MessageM : WebAPI.ResponseData
+	{
+		public MessageM[] messageM;
+
+		public class MessageM
+		{
+			public string messageCode;
+			public string title;
+			public string messageText;
+		}
+	}
+
 	public class RespDataMA_GetMonsterResistanceM : WebAPI.ResponseData
 	{
 		public MonsterResistanceM[] monsterResistanceM;

@@ -1,10 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's web API: its request and response types, nested.
+/// The game's web API: its request and response types, nested, and a component to run its coroutines on.
 /// </summary>
 public partial class GameWebAPI : MonoBehaviour
 {
+	private static GameWebAPI instance;
+
+	public static GameWebAPI Instance()
+	{
+		if (instance == null)
+		{
+			instance = new GameObject("GameWebAPI").AddComponent<GameWebAPI>();
+		}
+		return instance;
+	}
+
 	public class RespDataCP_Campaign
 	{
 		public enum CampaignType

@@ -1,5 +1,3 @@
-using MasterDataTable;
-
 public class MstDataUtilAssetCategory : MstDataUtilBase<MstDataUtilAssetCategory> {
     /// <summary>
     /// Indexed directly by asset category id, slots 0 to 15. Only ids 2 to 4 have icons; the others

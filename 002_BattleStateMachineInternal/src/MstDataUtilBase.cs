@@ -1,5 +1,3 @@
-using MasterDataTable;
-
 public class MstDataUtilBase<T> : UnityEngine.MonoBehaviour where T : UnityEngine.MonoBehaviour
 {
     static T instance;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using MasterDataTable;
 using LitJson;
 
 public static class MstDataUtilResources
@@ -53,7 +52,7 @@ public static class MstDataUtilResources
     
     private static string GetFilePath(string fileName)
     {
-        // For example, "MessageM" becomes "Master/MessageM.txt".
-        return "Master/" + fileName + ".txt";
+        // For example, "MessageM" becomes "Master/MessageM"; Resources.Load takes no extension.
+        return "Master/" + fileName;
     }
 }

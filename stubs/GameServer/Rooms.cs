@@ -89,11 +89,11 @@ namespace GameServer
             // A continue costs one stone; result 0 when there is none left.
             apis["WorldMultiDungeonContinueLogic"] = p =>
             {
-                if (state.stone < 1)
+                if (state.player.stone < 1)
                 {
                     return new Dictionary<string, object> { { "result", 0 } };
                 }
-                state.stone--;
+                state.player.stone--;
                 return Result();
             };
             apis["GetTcpShardingString"] = p => new Dictionary<string, object> { { "shardingString", "127.0.0.1:" + ChatPort } };

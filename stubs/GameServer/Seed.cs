@@ -7,7 +7,6 @@ namespace GameServer
     {
         public int nextId;
         public int playerUserId;
-        public int stone;
         public List<User> users;
         public List<int> friends;
         public List<Room> rooms;
@@ -15,6 +14,40 @@ namespace GameServer
         public List<Invite> invites;
         public List<JoinRequest> requests;
         public List<Message> messages;
+        public Player player;
+        public List<Prize> prizes;
+        public List<Prize> prizeHistory;
+    }
+
+    /// <summary>The player's holdings; monsterMax is the room of the monster box.</summary>
+    public class Player
+    {
+        public string nickname;
+        public int stone;
+        public int point;
+        public int tip;
+        public int meat;
+        public int monsterMax;
+        public List<UserMonster> monsters;
+        public Dictionary<string, int> souls;
+        public Dictionary<string, int> items;
+    }
+
+    public class UserMonster
+    {
+        public int userMonsterId;
+        public string monsterId;
+    }
+
+    public class Prize
+    {
+        public string receiveId;
+        public string assetCategoryId;
+        public string assetValue;
+        public string assetNum;
+        public string message;
+        public string receiveLimitTime;
+        public string updateTime;
     }
 
     public class User

@@ -53,6 +53,7 @@ namespace GameServer
                 Reset();
                 RegisterRooms();
                 RegisterChat();
+                RegisterPrize();
                 http = new HttpListener();
                 http.Prefixes.Add("http://127.0.0.1:" + (int)setting["apiPort"] + "/");
                 http.Start();

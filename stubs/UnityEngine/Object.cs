@@ -248,6 +248,11 @@ namespace UnityEngine
             return GetComponentsInChildren<T>(false).FirstOrDefault();
         }
 
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        }
+
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);
@@ -393,6 +398,11 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             return owner.GetComponentInChildren<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return owner.GetComponentInChildren<T>(includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()
