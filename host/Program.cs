@@ -41,10 +41,12 @@ public static class Program
             return Downloads.Transfer(args[1], args[2], args.Skip(3).ToArray());
         case "present":
             return Present.Run(args.Skip(1).ToArray());
+        case "battle":
+            return Battle.Run(args.Skip(1).ToArray());
         case "menu":
             return Screens.Menu((args.Length > 1) ? args[1] : "1");
         }
-        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag] | multi CALL [ARGS] [+ CALL ...] | banner ID=URL... | download | transfer FOLDER ROOT EXT... | present [receive N|receive-all|history]");
+        Console.WriteLine("usage: host lookup FILE ID [ID2] | save FILE TEXT | load FILE | pinch | loading [WORD] | menu [ROW|drag] | multi CALL [ARGS] [+ CALL ...] | banner ID=URL... | download | transfer FOLDER ROOT EXT... | present [receive N|receive-all|history] | battle [SETTINGS [SEED]]");
         return 1;
     }
 

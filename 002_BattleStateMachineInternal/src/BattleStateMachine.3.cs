@@ -1,14 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using BattleParameters;
 using System.Collections.Generic;
-using CharacterStatus;
 using UnityExtension;
-using UI;
-using UI.Parts;
-using Audio;
 using BattleStateMachineInternal;
-using UI.Battle;
 
 /// <summary>
 /// ターン制バトルのシステムを担当するクラスです
@@ -78,7 +72,7 @@ public partial class BattleStateMachine : MonoBehaviour
 			bool onProtect = false;
 			// Only physical and poison effects can be drawn by a guardian. Other effect types
 			// always land on the original target list.
-			if (currentSuffer.type == AffectEffect.Physical ||
+			if (currentSuffer.type == AffectEffect.Damage ||
 				currentSuffer.type == AffectEffect.Poison)
 			{
 				List<CharacterStateControl> haveProtectCharacters = new List<CharacterStateControl>();
@@ -172,7 +166,7 @@ public partial class BattleStateMachine : MonoBehaviour
 					hate += status.affectEffect[currentSkillDetails].GetHate();
 				}
 			}
-			if (currentSuffer.type == AffectEffect.Physical)
+			if (currentSuffer.type == AffectEffect.Damage)
 			{
 				int TotalDamage = 0;
 				var TotalCounterReflectionDamage = new List<int[]>();

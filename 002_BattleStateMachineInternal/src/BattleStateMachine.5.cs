@@ -1,47 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System;
-
-using RPGMap3dPathDefine;
-using ResultParams;
-using AppDefine;
-using CommonStepDefine;
-using HierarchyDefine;
-using AppInformation;
-using SmartLocalization;
-using BattleStateMachineInternal;
-using BattleStateMachineExtension;
-using BackgroundLabel;
-using RandomGeneratedData;
-using TextMasterSetting;
-using LuaInterface;
-using PUnit = PandoraDefine.Unit;
-using System.Security;
-using Chopin;
-
-using CameraSwitcher;
-using CameraSwitcher2;
-using TweenCameraFunction;
-using TweenCameraTargetFunction;
-using TweenCameraActionFunction;
-using TextureTimeScroll;
-using TextureTimeScrollInternal;
-using MonsterWindow;
-using ActionMenuWindow;
-
-using UnityApplication;
-using UnityApplicationStateMachine;
 using UnityExtension;
-using PandoraStream;
-using ModelControl;
-
-using StringKeyPool;
-using FloatingObject;
-using LuaControl;
-using PandoraDefine;
-using PandoraDefine3;
 
 public partial class BattleStateMachine : MonoBehaviour
 {

@@ -609,7 +609,7 @@ public partial class BattleStateMachine : MonoBehaviour
                 yield return StartCoroutine(EnemyTurnStartAction(sortedCharacter));
                 SetBattleState(BattleStateMachine.BattleState.RoundActions);
 
-                if (sortedCharacter.currentSkillStatus.skillType == SkillStatus.SkillType.Invocation)
+                if (sortedCharacter.currentSkillStatus.skillType == SkillType.Deathblow)
                 {
                     battleStateData.isInvocationEffectPlaying = true;
                 }
@@ -618,7 +618,7 @@ public partial class BattleStateMachine : MonoBehaviour
                 ApplyTurnActionBarSwipeout(true);
                 yield return StartCoroutine(PlayInvocationEffectAction(sortedCharacter, sortedCharacters.ToArray()));
 
-                if (sortedCharacter.currentSkillStatus.skillType == SkillStatus.SkillType.Invocation)
+                if (sortedCharacter.currentSkillStatus.skillType == SkillType.Deathblow)
                 {
                     battleStateData.isInvocationEffectPlaying = false;
                 }
@@ -930,7 +930,7 @@ public partial class BattleStateMachine : MonoBehaviour
         CharacterStateControl[] searchedCharacters;
 
         //ターゲットを選択する
-        if (currentCharacters.currentSkillStatus.target == Enemy.CounterRelativeType.Same)
+        if (currentCharacters.currentSkillStatus.target == EffectTarget.Enemy)
             searchedCharacters = battleStateData.playerCharacters;
         else
             searchedCharacters = battleStateData.enemies;

@@ -64,6 +64,12 @@ namespace UnityEngine
             loadedLevel = -1;
             loadedLevelName = name;
         }
+
+        public static AsyncOperation LoadLevelAsync(string name)
+        {
+            LoadLevel(name);
+            return new AsyncOperation { isDone = true, progress = 1 };
+        }
     }
 
     public class TextAsset : Object
@@ -78,6 +84,11 @@ namespace UnityEngine
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            return new AsyncOperation { isDone = true, progress = 1 };
+        }
 
         /// <summary>
         /// The asset at path, named without its extension as in Unity: a prefab from its view file (.prefab.json),

@@ -31,6 +31,12 @@ namespace UnityEngine
         /// <summary>Game time of one frame, in seconds.</summary>
         public const float FrameStep = 1f / 30f;
 
+        /// <summary>How many coroutines are running.</summary>
+        public static int coroutineCount
+        {
+            get { return coroutines.Count; }
+        }
+
         /// <summary>Runs one frame.</summary>
         public static void Step()
         {
@@ -318,7 +324,7 @@ namespace UnityEngine
 
         private static void Advance(Coroutine co)
         {
-            while (co.stack.Count > 0)
+            while (co.stack.Count > 0 && !co.done)
             {
                 IEnumerator top = co.stack.Peek();
                 bool moved;
@@ -330,6 +336,10 @@ namespace UnityEngine
                 {
                     Debug.LogException(e);
                     co.done = true;
+                    return;
+                }
+                if (co.done)
+                {
                     return;
                 }
                 if (!moved)
