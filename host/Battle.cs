@@ -9,7 +9,7 @@ using UnityEngine;
 // frames until the battle asks to reload its scene. ConsoleBattle is the battle's screen in text.
 public static class Battle
 {
-    public static ConsoleBattle Create(string settingsJson)
+    public static T Create<T>(string settingsJson) where T : ConsoleBattle
     {
         Application.LoadLevel(0);
         Camera camera = Scene.Add<Camera>("Camera3D");
@@ -18,7 +18,7 @@ public static class Battle
         settings.camera3D = camera;
         settings.sunLight = Scene.Add<Light>("SunLight");
         settings.sunLightColorChanger = settings.sunLight.gameObject.AddComponent<Light>();
-        ConsoleBattle battle = Scene.Add<ConsoleBattle>("Battle");
+        T battle = Scene.Add<T>("Battle");
         Scene.Set(battle, "_hierarchyData", settings);
         return battle;
     }
@@ -28,7 +28,7 @@ public static class Battle
         Property.debugLog = false;
         string file = (args.Length > 0) ? args[0] : Path.Combine(Resources.root, "Battle", "BattleSetting.json");
         BattleRandom.seed = (args.Length > 1) ? int.Parse(args[1]) : Environment.TickCount;
-        ConsoleBattle battle = Create(File.ReadAllText(file));
+        ConsoleBattle battle = Create<ConsoleBattle>(File.ReadAllText(file));
         battle.BattleTrigger();
         Runner.RunUntil(() => Application.loadedLevelName == BattleStateMachine.reloadBattleSceneName || Runner.coroutineCount == 0);
         bool reloaded = Application.loadedLevelName == BattleStateMachine.reloadBattleSceneName;
