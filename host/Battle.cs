@@ -9,7 +9,7 @@ using UnityEngine;
 // frames until the battle asks to reload its scene. ConsoleBattle is the battle's screen in text.
 public static class Battle
 {
-    public static T Create<T>(string settingsJson) where T : ConsoleBattle
+    public static T Create<T>(string settingsJson) where T : BattleStateMachine
     {
         Application.LoadLevel(0);
         Camera camera = Scene.Add<Camera>("Camera3D");

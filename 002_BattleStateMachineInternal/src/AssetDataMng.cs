@@ -101,7 +101,7 @@ public class AssetDataMng : MonoBehaviour
 		Directory.CreateDirectory(LocalPath(string.Empty));
 		File.WriteAllBytes(LocalPath(AB_LIST_FILE), www.bytes);
 		assetBundleList = JsonMapper.ToObject<AssetBundleListData>(www.text).assetBundleList;
-		GUIMain.GetUIRoot().BroadcastMessage("OnInitializedAssetBundleList", Pending(string.Empty).Count, SendMessageOptions.DontRequireReceiver);
+		GUIMain.GetUIRoot().gameObject.BroadcastMessage("OnInitializedAssetBundleList", Pending(string.Empty).Count, SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>

@@ -35,9 +35,17 @@ public class GUIMain : MonoBehaviour
 		isBarrierON = false;
 	}
 
-	public static GameObject GetUIRoot()
+	/// <summary>
+	/// The UI root that stays from scene to scene; null while there is none.
+	/// </summary>
+	public static UIRoot GetUIRoot()
 	{
-		return instance.gameObject;
+		return (instance != null) ? instance.GetComponent<UIRoot>() : null;
+	}
+
+	public static UICamera GetUICamera()
+	{
+		return instance.GetComponentInChildren<UICamera>();
 	}
 
 	public static bool IsBarrierON()

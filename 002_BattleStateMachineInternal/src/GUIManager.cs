@@ -48,7 +48,7 @@ public static class GUIManager
 		}
 		if (currentScreen == null && Resources.Load(name) != null)
 		{
-			currentScreen = LoadCommonGUI(name, GUIMain.GetUIRoot()).GetComponent<GUIScreen>();
+			currentScreen = LoadCommonGUI(name, GUIMain.GetUIRoot().gameObject).GetComponent<GUIScreen>();
 			currentScreen.name = name;
 		}
 		if (currentScreen == null)

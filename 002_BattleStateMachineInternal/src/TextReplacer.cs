@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Text built from a pattern of slots: fixed text, or the value of a numbered slot.
 /// </summary>
@@ -27,6 +29,17 @@ public class TextReplacer
 		{
 			this.text = text;
 		}
+
+		/// <summary>The slot's text: its fixed text, or its value (empty while the slot has none).</summary>
+		internal string GetText(Dictionary<int, TextReplacerValue> values)
+		{
+			if (index < 0)
+			{
+				return text;
+			}
+			TextReplacerValue value;
+			return values.TryGetValue(index, out value) ? value.ToString(digits) : string.Empty;
+		}
 	}
 
 	public class TextReplacerSlotPattern
@@ -42,6 +55,12 @@ public class TextReplacer
 		public TextReplacerSlotPattern(string[] texts)
 		{
 			this.slots = System.Array.ConvertAll(texts, t => new TextReplacerSlot(t));
+		}
+
+		/// <summary>The pattern's text with the slots filled from values.</summary>
+		internal string Replace(Dictionary<int, TextReplacerValue> values)
+		{
+			return string.Concat(System.Array.ConvertAll(slots, s => s.GetText(values)));
 		}
 	}
 }

@@ -17,4 +17,10 @@ public class TextReplacerValue
 	{
 		this.text = text;
 	}
+
+	/// <summary>The value as text; a number is padded with zeros to digits.</summary>
+	public string ToString(int digits)
+	{
+		return isNumber ? number.ToString("D" + digits) : text;
+	}
 }

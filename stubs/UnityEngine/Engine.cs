@@ -92,7 +92,7 @@ namespace UnityEngine
 
         /// <summary>
         /// The asset at path, named without its extension as in Unity: a prefab from its view file (.prefab.json),
-        /// else a text asset (.txt, .json, .bytes); null when there is none.
+        /// an image (.png) as a texture, else a text asset (.txt, .json, .bytes); null when there is none.
         /// </summary>
         public static Object Load(string path)
         {
@@ -104,6 +104,12 @@ namespace UnityEngine
             if (File.Exists(file + ".prefab.json"))
             {
                 asset = View.Build(File.ReadAllText(file + ".prefab.json"));
+            }
+            else if (File.Exists(file + ".png"))
+            {
+                Texture2D texture = new Texture2D(0, 0);
+                texture.LoadImage(File.ReadAllBytes(file + ".png"));
+                asset = texture;
             }
             else
             {
@@ -141,6 +147,25 @@ namespace UnityEngine
     {
         public HeaderAttribute(string header)
         {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SpaceAttribute : Attribute
+    {
+        public SpaceAttribute(float height)
+        {
+        }
+    }
+
+    public static class LayerMask
+    {
+        private static readonly string[] builtinLayers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+
+        /// <summary>The number of a built-in layer; -1 for any other name.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            return Array.IndexOf(builtinLayers, layerName);
         }
     }
 

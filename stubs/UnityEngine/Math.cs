@@ -77,6 +77,13 @@ namespace UnityEngine
         {
         }
 
+        public void Set(float newX, float newY, float newZ)
+        {
+            x = newX;
+            y = newY;
+            z = newZ;
+        }
+
         public static Vector3 zero
         {
             get { return new Vector3(0, 0, 0); }
