@@ -63,12 +63,13 @@ public class DownloadTests : EngineTest
         string files = Path.Combine(persistent, "served");
         Directory.CreateDirectory(Path.Combine(files, "banner"));
         Server.FilesRoot = files;
+        MstDataUtilResources.Load(() => { });
         BannerUtil util = Scene.Add<BannerUtil>("BannerUtil");
         bool done = false;
         Assert.True(util.DownloadEventBanner(new List<EventBannerInfo> { Banner(5, "late.png") }, i => done = true));
         CMD_Alert alert = null;
         Assert.True(Runner.RunUntil(() => (alert = GUIMain.GetUIRoot().GetComponentInChildren<CMD_Alert>()) != null, 3000));
-        Assert.Equal("C-AL01", alert.Title);
+        Assert.Equal("ダウンロード失敗", alert.Title);
 
         File.Copy(Path.Combine(AppContext.BaseDirectory, "files", "banner", "event_01.png"), Path.Combine(files, "banner", "late.png"));
         Vector3 retry = alert.transform.Find("BTN_RETRY").position;

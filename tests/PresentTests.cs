@@ -154,8 +154,5 @@ public class PresentTests : EngineTest
         Assert.Equal("Common02_LB_Stone", category.GetIconNameOrPath_Nosy("2", "0"));
         Assert.Equal("EvolveItemIcon/1", category.GetIconNameOrPath_Nosy(14, 1));
         Assert.Equal("枚", category.GetAssetCategoryUnit("11"));
-
-        MstDataUtilResources.Load(() => { });
-        Assert.Equal("ダウンロード失敗", MasterDataMng.Instance().RespDataMA_MessageM.messageM[0].title);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine (not Unity): WWW fetches http(s) and file URLs for real, with HttpClient, and a
-// coroutine that yields it waits until it is done. A server's answer other than 2xx is an error, "404 Not Found".
+// coroutine that yields it waits until it is done, as in Unity at least until the next frame. A server's answer other
+// than 2xx is an error, "404 Not Found".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +15,7 @@ namespace UnityEngine
         private static readonly HttpClient client = new HttpClient();
         private static int fetching;
         private volatile bool done;
+        private readonly int startFrame = Time.frameCount;
         private long received;
         private long length = -1;
 
@@ -45,7 +47,7 @@ namespace UnityEngine
 
         public override bool keepWaiting
         {
-            get { return !done; }
+            get { return !done || Time.frameCount == startFrame; }
         }
 
         public float progress
