@@ -72,6 +72,7 @@ public partial class BattleStateMachine : MonoBehaviour
             ApplyCharacterHudBoss(i, enemyIndex >= 0 && enemyIndex < bossFlag.Length && bossFlag[enemyIndex]);
         }
         CharacterHudResetAndUpdate(isRecover);
+        CharacterWaveResetUI();
     }
 
     /// <summary>The start of a wave: its camera, each character coming in, the boss's entry.</summary>

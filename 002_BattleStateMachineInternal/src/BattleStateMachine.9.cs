@@ -197,6 +197,7 @@ public partial class BattleStateMachine : MonoBehaviour
     protected void OnShowSpecificTrade()
     {
         ApplySpecificTrade(true);
+        ApplyShowSpecificTrade();
     }
 
     protected void OnShowEnemyDescription(int index)
