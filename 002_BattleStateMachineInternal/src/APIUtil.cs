@@ -26,8 +26,6 @@ public class APIUtil : MonoBehaviour
 		PR_RECEIVEHISTORY,
 	}
 
-	private static APIUtil instance;
-
 	private int requestID = 1;
 
 	/// <summary>Error dialogs offer only their close button.</summary>
@@ -35,12 +33,12 @@ public class APIUtil : MonoBehaviour
 
 	public static APIUtil Instance()
 	{
-		if (instance == null)
-		{
-			instance = new GameObject("APIUtil").AddComponent<APIUtil>();
-			DontDestroyOnLoad(instance.gameObject);
-		}
-		return instance;
+		return Singleton<APIUtil>.Instance;
+	}
+
+	private void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
 	}
 
 	public int GetRequestID()

@@ -8,17 +8,14 @@ public static class AppCoroutine
 {
 	private class Host : MonoBehaviour
 	{
+		private void Awake()
+		{
+			DontDestroyOnLoad(gameObject);
+		}
 	}
-
-	private static Host host;
 
 	public static Coroutine Start(IEnumerator routine)
 	{
-		if (host == null)
-		{
-			host = new GameObject("AppCoroutine").AddComponent<Host>();
-			Object.DontDestroyOnLoad(host.gameObject);
-		}
-		return host.StartCoroutine(routine);
+		return Singleton<Host>.Instance.StartCoroutine(routine);
 	}
 }

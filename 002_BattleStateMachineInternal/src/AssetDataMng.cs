@@ -30,8 +30,6 @@ public class AssetDataMng : MonoBehaviour
 
 	private const string AB_LIST_FILE = "AssetBundleList.json";
 
-	private static AssetDataMng instance;
-
 	public UseAssetBundle USE_ASSET_BUNDLE = UseAssetBundle.ON;
 
 	private List<AssetBundleInfo> assetBundleList = new List<AssetBundleInfo>();
@@ -46,11 +44,7 @@ public class AssetDataMng : MonoBehaviour
 
 	public static AssetDataMng Instance()
 	{
-		if (instance == null)
-		{
-			instance = new GameObject("AssetDataMng").AddComponent<AssetDataMng>();
-		}
-		return instance;
+		return Singleton<AssetDataMng>.Instance;
 	}
 
 	private static string LocalPath(string name)

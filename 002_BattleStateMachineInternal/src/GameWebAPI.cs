@@ -5,15 +5,9 @@ using UnityEngine;
 /// </summary>
 public partial class GameWebAPI : MonoBehaviour
 {
-	private static GameWebAPI instance;
-
 	public static GameWebAPI Instance()
 	{
-		if (instance == null)
-		{
-			instance = new GameObject("GameWebAPI").AddComponent<GameWebAPI>();
-		}
-		return instance;
+		return Singleton<GameWebAPI>.Instance;
 	}
 
 	public class RespDataCP_Campaign
