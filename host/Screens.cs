@@ -5,7 +5,8 @@ using UnityEngine;
 // The UI jobs: the menu screen.
 public static class Screens
 {
-    public static int Menu(string action)
+    /// <summary>The UI root with the menu screen, changed to it behind the black fade.</summary>
+    public static GUIMain OpenMenu()
     {
         GUIMain root = Scene.UIRoot();
         GameObject screen = new GameObject("UIMenu");
@@ -13,6 +14,12 @@ public static class Screens
         screen.AddComponent<GUIScreenMenu>();
         GUIMain.FadeBlackReqScreen("UIMenu");
         Runner.RunUntil(() => !GUIMain.IsBarrierON());
+        return root;
+    }
+
+    public static int Menu(string action)
+    {
+        GUIMain root = OpenMenu();
         PrintRows();
 
         GUIListPartsMenu[] rows = Rows();
@@ -36,7 +43,7 @@ public static class Screens
         return 0;
     }
 
-    private static GUIListPartsMenu[] Rows()
+    public static GUIListPartsMenu[] Rows()
     {
         return GUIMain.GetUIRoot().GetComponentsInChildren<GUIListPartsMenu>(true).Where(r => r.MData != null).ToArray();
     }

@@ -6,27 +6,11 @@ using static GameWebAPI;
 
 public class ScreenTests : EngineTest
 {
-    private static GUIMain OpenMenu()
-    {
-        GUIMain root = Scene.UIRoot();
-        GameObject screen = new GameObject("UIMenu");
-        screen.transform.SetParent(root.transform);
-        screen.AddComponent<GUIScreenMenu>();
-        GUIMain.FadeBlackReqScreen("UIMenu");
-        Runner.RunUntil(() => !GUIMain.IsBarrierON());
-        return root;
-    }
-
-    private static GUIListPartsMenu[] Rows(GUIMain root)
-    {
-        return root.GetComponentsInChildren<GUIListPartsMenu>(true).Where(r => r.MData != null).ToArray();
-    }
-
     [Fact]
     public void MenuListsItsRowsAndATapAsksForTheRowsDialogOrScreen()
     {
-        GUIMain root = OpenMenu();
-        GUIListPartsMenu[] rows = Rows(root);
+        GUIMain root = Screens.OpenMenu();
+        GUIListPartsMenu[] rows = Screens.Rows();
         Assert.Equal(new[] { "Ａ", "Ｂ", "Ｃ", "Ｄ", "TEST" }, rows.Take(5).Select(r => r.MData.name));
         Assert.Equal(16, rows.Length);
         Assert.Equal("Ｂ", rows[1].GetComponentInChildren<GameStringsFont>().text);
@@ -43,25 +27,25 @@ public class ScreenTests : EngineTest
     [Fact]
     public void ADragScrollsTheListAndSelectsNothing()
     {
-        GUIMain root = OpenMenu();
-        GUIListPartsMenu first = Rows(root)[0];
+        GUIMain root = Screens.OpenMenu();
+        GUIListPartsMenu first = Screens.Rows()[0];
         float top = first.transform.position.y;
-        Assert.False(Rows(root).Last().gameObject.activeSelf);
+        Assert.False(Screens.Rows().Last().gameObject.activeSelf);
 
         Scene.Touch(first.transform.position, first.transform.position + new Vector3(0, 500, 0), 6);
         Runner.RunUntil(() => false, 60);
 
         Assert.True(first.transform.position.y > top + 500);
         Assert.False(first.gameObject.activeSelf);
-        Assert.True(Rows(root).Last().gameObject.activeSelf);
+        Assert.True(Screens.Rows().Last().gameObject.activeSelf);
         Assert.Null(root.GetComponentInChildren<CMD>());
     }
 
     [Fact]
     public void PopButtonShowsWhileTheListScrollsAndItsTapGoesBackToTheTop()
     {
-        GUIMain root = OpenMenu();
-        GUIListPartsMenu first = Rows(root)[0];
+        GUIMain root = Screens.OpenMenu();
+        GUIListPartsMenu first = Screens.Rows()[0];
         float top = first.transform.position.y;
         GUIScrollPopUpBtn up = root.GetComponentInChildren<GUIScrollPopUpBtn>();
         GUIScrollPopDwBtn down = root.GetComponentInChildren<GUIScrollPopDwBtn>();
