@@ -60,7 +60,6 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        linear,
         easeInQuad,
         easeOutQuad,
         easeInOutQuad,

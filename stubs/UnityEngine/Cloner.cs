@@ -58,7 +58,6 @@ namespace UnityEngine
             map[from] = to;
             to.localPosition = from.localPosition;
             to.localScale = from.localScale;
-            to.localRotation = from.localRotation;
             foreach (Component c in source.components)
             {
                 if (c is Transform || c.destroyed)

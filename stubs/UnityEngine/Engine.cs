@@ -13,11 +13,6 @@ namespace UnityEngine
             Console.WriteLine(message);
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine("Warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             Console.WriteLine("Error: " + message);
@@ -31,7 +26,6 @@ namespace UnityEngine
 
     public enum SystemLanguage
     {
-        English = 10,
         Japanese = 22,
     }
 

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
         Ended,
         Canceled,
     }
@@ -16,17 +15,12 @@ namespace UnityEngine
     {
         public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
-        Space = 32,
-        Return = 13,
         Mouse0 = 323,
     }
 
@@ -35,8 +29,6 @@ namespace UnityEngine
         private static readonly List<Touch> touchList = new List<Touch>();
         private static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
-        private static readonly bool[] buttons = new bool[3];
-        private static readonly bool[] lastButtons = new bool[3];
 
         public static Vector3 mousePosition;
 
@@ -45,19 +37,9 @@ namespace UnityEngine
             get { return touchList.Count; }
         }
 
-        public static Touch[] touches
-        {
-            get { return touchList.ToArray(); }
-        }
-
         public static Touch GetTouch(int index)
         {
             return touchList[index];
-        }
-
-        public static bool GetKey(KeyCode key)
-        {
-            return keys.Contains(key);
         }
 
         public static bool GetKeyDown(KeyCode key)
@@ -68,21 +50,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key)
         {
             return !keys.Contains(key) && lastKeys.Contains(key);
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return buttons[button];
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return buttons[button] && !lastButtons[button];
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return !buttons[button] && lastButtons[button];
         }
 
         /// <summary>Stand-in feed: the touches of the coming frames.</summary>
@@ -105,18 +72,17 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Stand-in feed: the mouse's position and whether its button is held.</summary>
-        public static void SetMouse(Vector3 position, int button, bool down)
+        /// <summary>Stand-in feed: the mouse's position and whether its button 0 (the key Mouse0) is held.</summary>
+        public static void SetMouse(Vector3 position, bool down)
         {
             mousePosition = position;
-            buttons[button] = down;
+            SetKey(KeyCode.Mouse0, down);
         }
 
         internal static void EndFrame()
         {
             lastKeys.Clear();
             lastKeys.UnionWith(keys);
-            buttons.CopyTo(lastButtons, 0);
         }
     }
 }

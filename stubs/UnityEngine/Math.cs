@@ -29,29 +29,9 @@ namespace UnityEngine
             return (a - b).magnitude;
         }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x + b.x, a.y + b.y);
-        }
-
         public static Vector2 operator -(Vector2 a, Vector2 b)
         {
             return new Vector2(a.x - b.x, a.y - b.y);
-        }
-
-        public static Vector2 operator *(Vector2 a, float d)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
-
-        public static implicit operator Vector3(Vector2 v)
-        {
-            return new Vector3(v.x, v.y, 0);
         }
 
         public override string ToString()
@@ -71,10 +51,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
             this.z = z;
-        }
-
-        public Vector3(float x, float y) : this(x, y, 0)
-        {
         }
 
         public void Set(float newX, float newY, float newZ)
@@ -104,11 +80,6 @@ namespace UnityEngine
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         }
 
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return (a - b).magnitude;
-        }
-
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -125,19 +96,9 @@ namespace UnityEngine
             return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         }
 
-        public static Vector3 operator -(Vector3 a)
-        {
-            return new Vector3(-a.x, -a.y, -a.z);
-        }
-
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator *(float d, Vector3 a)
-        {
-            return a * d;
         }
 
         public static Vector3 operator /(Vector3 a, float d)
@@ -171,48 +132,6 @@ namespace UnityEngine
         }
     }
 
-    public struct Quaternion
-    {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
-        public Quaternion(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
-
-        public static Quaternion identity
-        {
-            get { return new Quaternion(0, 0, 0, 1); }
-        }
-
-        // Rotation about the z axis is all a flat screen needs; the other angles are kept as given.
-        public Vector3 eulerAngles
-        {
-            get { return new Vector3(x, y, z); }
-        }
-
-        public static Quaternion Euler(Vector3 euler)
-        {
-            return new Quaternion(euler.x, euler.y, euler.z, 1);
-        }
-
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            return new Quaternion(x, y, z, 1);
-        }
-
-        public static Quaternion operator *(Quaternion a, Quaternion b)
-        {
-            return new Quaternion(a.x + b.x, a.y + b.y, a.z + b.z, 1);
-        }
-    }
-
     public struct Color
     {
         public float r;
@@ -226,10 +145,6 @@ namespace UnityEngine
             this.g = g;
             this.b = b;
             this.a = a;
-        }
-
-        public Color(float r, float g, float b) : this(r, g, b, 1)
-        {
         }
 
         public static Color white
@@ -281,18 +196,12 @@ namespace UnityEngine
             get { return y + height; }
             set { height = value - y; }
         }
-
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
     }
 
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
         public const float Infinity = float.PositiveInfinity;
 
         public static float Sin(float f)
@@ -305,11 +214,6 @@ namespace UnityEngine
             return Math.Abs(f);
         }
 
-        public static int Abs(int i)
-        {
-            return Math.Abs(i);
-        }
-
         public static float Max(float a, float b)
         {
             return Math.Max(a, b);
@@ -320,22 +224,12 @@ namespace UnityEngine
             return Math.Max(a, b);
         }
 
-        public static float Min(float a, float b)
-        {
-            return Math.Min(a, b);
-        }
-
         public static int Min(int a, int b)
         {
             return Math.Min(a, b);
         }
 
         public static float Clamp(float value, float min, float max)
-        {
-            return (value < min) ? min : (value > max) ? max : value;
-        }
-
-        public static int Clamp(int value, int min, int max)
         {
             return (value < min) ? min : (value > max) ? max : value;
         }
@@ -363,11 +257,6 @@ namespace UnityEngine
         public static int FloorToInt(float f)
         {
             return (int)Math.Floor(f);
-        }
-
-        public static int CeilToInt(float f)
-        {
-            return (int)Math.Ceiling(f);
         }
     }
 }

@@ -67,16 +67,6 @@ namespace UnityEngine
             }
         }
 
-        public static void Destroy(Object obj, float delay)
-        {
-            Runner.Schedule(delay, () => Destroy(obj));
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            Destroy(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = (target is Component c) ? c.gameObject : target as GameObject;
@@ -96,15 +86,6 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, null);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Cloner.Clone(original, null);
-            Transform t = (clone is GameObject go) ? go.transform : ((Component)clone).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
-        }
-
         public static Object FindObjectOfType(Type type)
         {
             return Runner.FindObjectsOfType(type).FirstOrDefault();
@@ -113,11 +94,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return Runner.FindObjectsOfType(type).ToArray();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -134,10 +110,6 @@ namespace UnityEngine
         internal bool dontDestroyOnLoad;
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, true)
         {
@@ -167,11 +139,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return (Transform)components[0]; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -233,11 +200,6 @@ namespace UnityEngine
             return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
-        }
-
         public T[] GetComponents<T>()
         {
             return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
@@ -289,16 +251,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public static GameObject Find(string name)
-        {
-            return Runner.AllGameObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return Runner.AllGameObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
 
         public void SendMessage(string methodName)
@@ -374,12 +326,6 @@ namespace UnityEngine
             get { return owner.transform; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
@@ -419,11 +365,6 @@ namespace UnityEngine
         {
             return owner.GetComponentInParent<T>();
         }
-
-        public void SendMessage(string methodName)
-        {
-            owner.SendMessage(methodName);
-        }
     }
 
     public class Behaviour : Component
@@ -442,11 +383,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledFlag && gameObject.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -456,17 +392,7 @@ namespace UnityEngine
             return Runner.StartCoroutine(this, routine);
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)Runner.Message(GetType(), methodName).Invoke(this, null));
-        }
-
         public void StopCoroutine(Coroutine routine)
-        {
-            Runner.StopCoroutine(this, routine);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
         {
             Runner.StopCoroutine(this, routine);
         }
@@ -475,24 +401,10 @@ namespace UnityEngine
         {
             Runner.StopCoroutine(this, null);
         }
-
-        public void Invoke(string methodName, float time)
-        {
-            Runner.Schedule(time, () => { if (this) Runner.Message(GetType(), methodName).Invoke(this, null); });
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject, new()
-        {
-            return new T();
-        }
     }
 
     public class Transform : Component, IEnumerable
@@ -501,7 +413,6 @@ namespace UnityEngine
         private readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent
         {
@@ -526,11 +437,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform root
-        {
-            get { return (parentTransform == null) ? this : parentTransform.root; }
-        }
-
         public int childCount
         {
             get { return children.Count; }
@@ -553,17 +459,6 @@ namespace UnityEngine
                 }
             }
             return t;
-        }
-
-        public Transform FindChild(string path)
-        {
-            return Find(path);
-        }
-
-        public void SetAsLastSibling()
-        {
-            parentTransform?.children.Remove(this);
-            parentTransform?.children.Add(this);
         }
 
         public IEnumerator GetEnumerator()
@@ -598,24 +493,6 @@ namespace UnityEngine
         public Vector3 lossyScale
         {
             get { return (parentTransform == null) ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
-        }
-
-        public Quaternion rotation
-        {
-            get { return (parentTransform == null) ? localRotation : parentTransform.rotation * localRotation; }
-            set { localRotation = value; }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
     }
 }

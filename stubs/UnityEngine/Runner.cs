@@ -25,7 +25,6 @@ namespace UnityEngine
         private static readonly HashSet<Component> started = new HashSet<Component>();
         private static readonly List<GameObject> gameObjects = new List<GameObject>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        private static readonly List<KeyValuePair<float, Action>> scheduled = new List<KeyValuePair<float, Action>>();
         private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
         /// <summary>Game time of one frame, in seconds.</summary>
@@ -52,11 +51,6 @@ namespace UnityEngine
             Each("LateUpdate");
             Each("OnGUI");
             RunCoroutines(true);
-            foreach (KeyValuePair<float, Action> due in scheduled.Where(s => s.Key <= Time.time).ToArray())
-            {
-                scheduled.Remove(due);
-                due.Value();
-            }
             Input.EndFrame();
             Time.Advance(FrameStep);
         }
@@ -92,14 +86,8 @@ namespace UnityEngine
             if (all)
             {
                 coroutines.Clear();
-                scheduled.Clear();
                 Time.Reset();
             }
-        }
-
-        internal static void Schedule(float delay, Action action)
-        {
-            scheduled.Add(new KeyValuePair<float, Action>(Time.time + delay, action));
         }
 
         internal static IEnumerable<GameObject> AllGameObjects()
@@ -311,8 +299,6 @@ namespace UnityEngine
             {
             case WaitForSeconds _:
                 return Time.time >= co.waitUntil;
-            case WaitForSecondsRealtime _:
-                return Time.realtimeSinceStartup >= co.waitUntil;
             case Coroutine inner:
                 return inner.done;
             case AsyncOperation op:
@@ -358,10 +344,6 @@ namespace UnityEngine
                 {
                     co.waitUntil = Time.time + w.seconds;
                 }
-                else if (current is WaitForSecondsRealtime r)
-                {
-                    co.waitUntil = Time.realtimeSinceStartup + r.seconds;
-                }
                 return;
             }
             co.done = true;
@@ -377,16 +359,6 @@ namespace UnityEngine
         internal readonly float seconds;
 
         public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
-    }
-
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-
-        public WaitForSecondsRealtime(float seconds)
         {
             this.seconds = seconds;
         }

@@ -73,11 +73,6 @@ namespace UnityEngine
         {
             return random.Next(min, max);
         }
-
-        public static float Range(float min, float max)
-        {
-            return (float)(random.NextDouble() * (max - min) + min);
-        }
     }
 }
 
