@@ -26,13 +26,15 @@ public class BattleUITests : EngineTest
     /// with its camera and panel, and a package for each panel, dialog, button and prefab. Each slot kind of a
     /// package holds one component, repeated, so every slot index that the screen uses is there.
     /// </summary>
-    private void StartInSkillSelect()
+    private void StartInSkillSelect(Func<string, string> settings = null)
     {
         Property.debugLog = false;
         BattleRandom.seed = 3;
-        battle = Battle.Create<TestBattleUI>(File.ReadAllText(Path.Combine(Resources.root, "Battle", "BattleSetting.json")));
+        string sample = File.ReadAllText(Path.Combine(Resources.root, "Battle", "BattleSetting.json"));
+        battle = Battle.Create<TestBattleUI>((settings == null) ? sample : settings(sample));
         battle.settings.onAutoPlay = false;
         UIRoot root = Scene.Add<UIRoot>("UIRoot");
+        root.transform.localPosition = new Vector3(0, 0, -100); // apart from the models, so a tap's ray meets only them
         root.gameObject.AddComponent<UIPanel>();
         Camera camera = Scene.Add<Camera>("UICamera");
         camera.gameObject.AddComponent<UICamera>();
@@ -115,6 +117,10 @@ public class BattleUITests : EngineTest
         {
             Set(slot, "skins", Enumerable.Range(0, 38).Select(i => new UICompornentSkinnerObject()).ToArray());
         }
+        else if (slot is UITextReplacer)
+        {
+            Set(slot, "patterns", Enumerable.Range(0, 10).Select(i => new TextReplacer.TextReplacerSlotPattern(new[] { new TextReplacer.TextReplacerSlot(0) })).ToArray());
+        }
         else if (slot is UIScreenPosition)
         {
             Set(slot, "positions", new[] { Vector3.zero, new Vector3(0, 20, 0) });
@@ -141,9 +147,77 @@ public class BattleUITests : EngineTest
         Assert.True(Runner.RunUntil(() => !battle.isDialogMoving, 1000));
     }
 
+    private static void Press(HoldPressButton button, bool isDown)
+    {
+        button.gameObject.BroadcastMessage("OnPress", isDown, SendMessageOptions.RequireReceiver);
+    }
+
+    private void Tap(Vector3 position)
+    {
+        Vector3 view = battle.settings.camera3D.WorldToViewportPoint(position);
+        Vector3 screenPoint = new Vector3(view.x * Screen.width, view.y * Screen.height, 0);
+        Input.SetMouse(screenPoint, true);
+        Runner.Step();
+        Input.SetMouse(screenPoint, false);
+        Runner.Step();
+    }
+
     private bool Shown(string package)
     {
         return screen[package].gameObject.activeSelf;
+    }
+
+    [Fact]
+    public void ASkillChosenByItsButtonHitsTheEnemyTappedWithTheHitEffectOfThatHit()
+    {
+        StartInSkillSelect(sample => sample.Replace("\"p2\",", ""));
+        CharacterStateControl player = battle.data.playerCharacters[battle.data.currentSelectCharacter];
+        Press(screen["skillButton1"].holdPressButton[0], true);
+        Press(screen["skillButton1"].holdPressButton[0], false);
+        Assert.Equal("fire_fang", player.currentSkillStatus.skillId);
+        Assert.True(screen["skillButton1"].tween[0].enabled);
+        Assert.False(screen["skillButton0"].tween[0].enabled);
+        CharacterStateControl slime = battle.data.enemies[1];
+        Assert.NotSame(slime, player.targetCharacter);
+        Tap(slime.CharacterParams.transform.position);
+        Tap(slime.CharacterParams.transform.position);
+        Assert.Same(slime, player.targetCharacter);
+        Press(screen["skillButton1"].holdPressButton[0], true);
+        Press(screen["skillButton1"].holdPressButton[0], false);
+        Assert.True(Runner.RunUntil(() => battle.data.currentSelectCharacter == 1, 1000));
+        Click(screen["skillButton0"].button[0]);
+        Click(screen["skillButton0"].button[0]);
+        HitEffectParams weakHit = battle.data.hitEffects["Damage/Weak"][0];
+        Assert.True(Runner.RunUntil(() => weakHit.isPlaying, 5000));
+        Assert.Equal(slime.CharacterParams.transform.position, weakHit.transform.position);
+        Assert.True(slime.hp < slime.maxHp);
+    }
+
+    [Fact]
+    public void ALeaderWithoutALeaderSkillStartsTheBattleAndItsDescriptionOpens()
+    {
+        StartInSkillSelect(sample => sample.Replace("\"leaderCharacter\": 0", "\"leaderCharacter\": 1"));
+        Assert.Equal(1, battle.data.currentRoundNumber);
+        Assert.NotNull(screen["monsterButton1"].image[0].sprite2D);
+        HoldPressButton monster = screen["monsterButton1"].holdPressButton[0];
+        Press(monster, true);
+        Assert.True(Runner.RunUntil(() => Shown("characterStatusDescription"), 100));
+        Assert.Equal(1, screen["characterStatusDescription"].uiTextReplacer[2].value);
+        Press(monster, false);
+        Assert.False(Shown("characterStatusDescription"));
+    }
+
+    [Fact]
+    public void TheContinueDialogShowsTheStonesHeld()
+    {
+        StartInSkillSelect(sample => sample.Replace("\"digiStoneNumber\": 0", "\"digiStoneNumber\": 7"));
+        foreach (CharacterStateControl player in battle.data.playerCharacters)
+        {
+            player.Kill();
+        }
+        Click(screen["autoPlayButton"].button[0]);
+        Assert.True(Runner.RunUntil(() => battle.currentBattleState == BattleStateMachine.BattleState.Continue, 5000));
+        Assert.Equal("7", screen["continueDialog"].text[1].text);
     }
 
     [Fact]

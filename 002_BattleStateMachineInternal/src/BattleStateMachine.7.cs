@@ -163,8 +163,8 @@ public partial class BattleStateMachine : MonoBehaviour
     }
 
     /// <summary>
-    /// Each target hit shows the hit effect of the affect and plays its hit (or death) animation, then the interval
-    /// passes.
+    /// Each target hit shows the hit effect of the affect (of a damage hit, by how it met the target's tolerance) and
+    /// plays its hit (or death) animation, then the interval passes.
     /// </summary>
     protected IEnumerator PlayHitAnimationAction(EffectNumbers numbers, int targetLength, CharacterStateControl[] targets, AffectEffect affect, float interval, bool[] onMiss, AffectEffectProperty affectEffect, bool isDamage)
     {
@@ -175,7 +175,7 @@ public partial class BattleStateMachine : MonoBehaviour
             {
                 continue;
             }
-            HitEffectParams effect = GetHitEffect(affect, Strength.None, i);
+            HitEffectParams effect = GetHitEffect(affect, isDamage ? target.lastHitStrength : Strength.None, i);
             if (effect != null)
             {
                 effect.PlayAnimationTrigger(target.CharacterParams.transform.position);
@@ -204,7 +204,7 @@ public partial class BattleStateMachine : MonoBehaviour
     private HitEffectParams GetHitEffect(AffectEffect affect, Strength strength, int index)
     {
         HitEffectParams[] effects;
-        if (!hitEffectObject.TryGetValue(HitEffectKey(affect, strength), out effects) && !hitEffectObject.TryGetValue(HitEffectKey(affect, Strength.None), out effects))
+        if (!battleStateData.hitEffects.TryGetValue(HitEffectKey(affect, strength), out effects) && !battleStateData.hitEffects.TryGetValue(HitEffectKey(affect, Strength.None), out effects))
         {
             return null;
         }
@@ -336,6 +336,7 @@ public partial class BattleStateMachine : MonoBehaviour
             int need = ContinueDigiStoneNumber + AdditionalConsumptionDigiStoneNumber * battleStateData.continueCount;
             if (hierarchyData.digiStoneNumber >= need)
             {
+                ApplyDigiStoneNumber(hierarchyData.digiStoneNumber);
                 ApplyContinueNeedDigiStone(need, hierarchyData.digiStoneNumber);
                 SetBattleState(BattleState.Continue);
                 StopAllCoroutines();

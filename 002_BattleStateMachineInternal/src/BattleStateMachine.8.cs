@@ -92,7 +92,7 @@ public partial class BattleStateMachine : MonoBehaviour
 
     protected Sprite GetCharacterThumbnail(string thumbnailId)
     {
-        return Resources.Load("Battle/Thumbnails/" + thumbnailId) as Sprite;
+        return Resources.Load<Sprite>("Battle/Thumbnails/" + thumbnailId);
     }
 
     /// <summary>A copy of the prefab at path under Resources/Battle, under the root given.</summary>
@@ -210,7 +210,7 @@ public partial class BattleStateMachine : MonoBehaviour
             {
             }
         }
-        hitEffectObject[HitEffectKey(affect, strength)] = effects;
+        hitEffectObject[HitEffectKey(affect, strength)] = battleStateData.hitEffects[HitEffectKey(affect, strength)] = effects;
         if (affect == AffectEffect.Damage && strength == Strength.None)
         {
             battleStateData.defaultHitEffect = effects[0];

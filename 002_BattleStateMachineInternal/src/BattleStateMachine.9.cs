@@ -26,15 +26,16 @@ public partial class BattleStateMachine : MonoBehaviour
         {
             return;
         }
-        SelectSkill(skills[index], index);
+        SelectSkill(skills[index], index + 1);
     }
 
     /// <summary>Chooses the basic attack; choosing it again uses it.</summary>
     protected void SetAttack()
     {
-        SelectSkill(selectingCharacter.SkillIdToIndexOf(publicAttackSkillId), -1);
+        SelectSkill(selectingCharacter.SkillIdToIndexOf(publicAttackSkillId), 0);
     }
 
+    /// <summary>The button slot is 0 for the attack and i + 1 for the i-th skill after it.</summary>
     private void SelectSkill(int skillIndex, int buttonIndex)
     {
         CharacterStateControl character = selectingCharacter;
@@ -44,7 +45,7 @@ public partial class BattleStateMachine : MonoBehaviour
             SoundPlayer.PlayButtonEnter();
             return;
         }
-        int previous = Array.IndexOf(GetSelectableSkillIndexes(character), character.isSelectSkill);
+        int previous = character.IsSelectedSkill ? Array.IndexOf(GetSelectableSkillIndexes(character), character.isSelectSkill) + 1 : -1;
         character.isSelectSkill = skillIndex;
         ApplySkillButtonRotation(previous, buttonIndex);
         CharacterStateControl[] side = (character.currentSkillStatus.target == EffectTarget.Enemy) ? battleStateData.enemies : battleStateData.playerCharacters;
@@ -107,9 +108,12 @@ public partial class BattleStateMachine : MonoBehaviour
     {
         isBattleRetired = true;
         battleStateData.isShowRetireWindow = false;
-        battleStateData.isShowMenuWindow = false;
         ApplyShowRetireWindow(false);
-        ApplyShowMenuWindow(false);
+        if (battleStateData.isShowMenuWindow)
+        {
+            battleStateData.isShowMenuWindow = false;
+            ApplyShowMenuWindow(false);
+        }
         SetPlaySpeed(false, false);
         GetBattleFinishedLogData(false, isLastBattle, isBattleRetired);
         SetBattleState(BattleState.PlayerFailed);

@@ -25,6 +25,7 @@ public class CharacterStateControl
 
 	public readonly PlayerStatus playerStatus;
 	public readonly EnemyStatus enemyStatus;
+	/// <summary>The leader skill that the character shows; an empty one when it has none.</summary>
 	public LeaderSkillStatus leaderSkillStatus;
 	public CharacterParams CharacterParams { get; set; }
 	public readonly CharacterSufferState currentSufferState = new CharacterSufferState();
@@ -39,6 +40,9 @@ public class CharacterStateControl
 	public int randomedSpeed;
 	public int hate;
 
+	/// <summary>How the last damage hit on the character met its tolerance.</summary>
+	public Strength lastHitStrength;
+
 	/// <summary>The character's place in this round's remaining turns, 1 next; -1 when it has none.</summary>
 	public int skillOrder = -1;
 
@@ -50,7 +54,8 @@ public class CharacterStateControl
 		this.status = status;
 		playerStatus = status as PlayerStatus;
 		enemyStatus = status as EnemyStatus;
-		LeaderSkillStatus leader = partyLeaderSkill ?? new LeaderSkillStatus();
+		leaderSkillStatus = partyLeaderSkill ?? new LeaderSkillStatus();
+		LeaderSkillStatus leader = leaderSkillStatus;
 		maxHp = status.hp * (100 + leader.hpUpRate) / 100;
 		baseAttack = status.attackPower * (100 + leader.attackUpRate) / 100;
 		baseDefence = status.defencePower * (100 + leader.defenceUpRate) / 100;
@@ -74,7 +79,7 @@ public class CharacterStateControl
 	public Talent talent { get { return (playerStatus != null) ? playerStatus.talent : new Talent(); } }
 	public int friendshipLevel { get { return (playerStatus != null) ? playerStatus.friendshipLevel : 0; } }
 	public int maxFriendshipLevel { get { return (playerStatus != null) ? playerStatus.maxFriendshipLevel : 0; } }
-	public bool isHavingLeaderSkill { get { return leaderSkillStatus != null; } }
+	public bool isHavingLeaderSkill { get { return playerStatus != null && playerStatus.isHavingLeaderSkill; } }
 
 	/// <summary>HP, kept within 0 and the max.</summary>
 	public int hp

@@ -94,6 +94,7 @@ public class SkillStatus
 		}
 		results.onCrithicalHit = useRandom && BattleRandom.value < attacker.luck / 1000.0f;
 		results.onWeakHit = isBasicAttack ? Strength.None : targetCharacter.tolerance.GetAttributeStrength(attribute);
+		targetCharacter.lastHitStrength = results.onWeakHit;
 		bool isPhysics = effect.techniqueType == TechniqueType.Physics;
 		float attack = isPhysics ? attacker.attackPower : attacker.specialAttackPower;
 		float defence = isPhysics ? targetCharacter.defencePower : targetCharacter.specialDefencePower;

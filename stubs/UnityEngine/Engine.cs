@@ -124,6 +124,17 @@ namespace UnityEngine
             }
             return asset;
         }
+
+        /// <summary>The asset at path as a T; an image asked for as a sprite comes as a sprite of it.</summary>
+        public static T Load<T>(string path) where T : Object
+        {
+            Object asset = Load(path);
+            if (typeof(T) == typeof(Sprite) && asset is Texture2D)
+            {
+                return (T)(Object)new Sprite { name = asset.name };
+            }
+            return asset as T;
+        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine (not Unity): the 3D scene's camera and light as plain components. The camera maps
-// points to the viewport with a flat projection around its position; no physics engine, so a raycast hits nothing.
+// points to the viewport with a flat projection around its position; no physics engine, a raycast only meets boxes.
 using System;
 
 namespace UnityEngine
@@ -54,10 +54,46 @@ namespace UnityEngine
 
     public static class Physics
     {
+        /// <summary>
+        /// The nearest enabled box collider of an active object in the layer mask that the ray passes through: an
+        /// axis-aligned box at the object's position plus its center, its size times the object's scale.
+        /// </summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            float nearest = maxDistance;
+            foreach (GameObject go in Runner.AllGameObjects())
+            {
+                BoxCollider box = go.GetComponent<BoxCollider>();
+                if (box == null || !box.enabled || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0)
+                {
+                    continue;
+                }
+                Vector3 scale = go.transform.lossyScale;
+                Vector3 min = go.transform.position + Vector3.Scale(scale, box.center) - Vector3.Scale(scale, box.size) / 2;
+                Vector3 max = min + Vector3.Scale(scale, box.size);
+                float near = 0, far = nearest;
+                if (Slab(ray.origin.x, ray.direction.x, min.x, max.x, ref near, ref far) && Slab(ray.origin.y, ray.direction.y, min.y, max.y, ref near, ref far)
+                    && Slab(ray.origin.z, ray.direction.z, min.z, max.z, ref near, ref far) && (hitInfo.collider == null || near < nearest))
+                {
+                    nearest = near;
+                    hitInfo.collider = box;
+                }
+            }
+            return hitInfo.collider != null;
+        }
+
+        /// <summary>Narrows the ray's span [near, far] to where it lies between the box's sides on one axis.</summary>
+        private static bool Slab(float origin, float direction, float min, float max, ref float near, ref float far)
+        {
+            if (direction == 0)
+            {
+                return origin >= min && origin <= max;
+            }
+            float t1 = (min - origin) / direction, t2 = (max - origin) / direction;
+            near = Math.Max(near, Math.Min(t1, t2));
+            far = Math.Min(far, Math.Max(t1, t2));
+            return near <= far;
         }
     }
 

@@ -87,6 +87,8 @@ namespace BattleStateMachineInternal
 		public HitEffectParams[] revivalEffect = new HitEffectParams[0];
 		public HitEffectParams[] waveChangeHpRevivalEffect = new HitEffectParams[0];
 		public HitEffectParams[] roundChangeApRevivalEffect = new HitEffectParams[0];
+		/// <summary>The hit effects of the skills in this battle, by affect and strength, one copy for each character.</summary>
+		public Dictionary<string, HitEffectParams[]> hitEffects = new Dictionary<string, HitEffectParams[]>();
 		public HitEffectParams defaultHitEffect;
 		public HitEffectParams destructEffect;
 		public HitEffectParams drainEffect;
