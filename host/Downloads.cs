@@ -20,6 +20,7 @@ public static class Downloads
     {
         UseServer();
         Scene.UIRoot();
+        MstDataUtilResources.Load(() => { });
         Scene.Add<TexDataLoader>("TexDataLoader");
         BannerUtil util = Scene.Add<BannerUtil>("BannerUtil");
         List<EventBannerInfo> banners = args.Select(a => a.Split(new[] { '=' }, 2)).Select(a => new EventBannerInfo
@@ -34,7 +35,7 @@ public static class Downloads
         Runner.RunUntil(() => done || !downloads || (alert = GUIMain.GetUIRoot().GetComponentInChildren<CMD_Alert>()) != null, 3000);
         if (alert != null)
         {
-            Console.WriteLine("alert: " + alert.Title);
+            Console.WriteLine("alert: {0}: {1}", alert.Title, alert.Info);
             return 2;
         }
         foreach (EventBannerInfo banner in banners)
