@@ -79,18 +79,26 @@ public class APIUtil : MonoBehaviour
 		{
 			Loading.Display();
 		}
-		APIRequestTask task = APIRequestHelper.New(() => API_Request(request, (bool isSuccess, TRes response) =>
-		{
-			if (isSuccess)
-			{
-				store(response);
-			}
-		}, null), false);
+		APIRequestTask task = RequestTask(request, store, false);
 		if (!isErrorPopUp)
 		{
 			task.OnError = NoAlert;
 		}
 		StartCoroutine(task.Start(() => EndExecCommon(callback, TASK_SUCCESS, isPopUpOn), e => EndExecCommon(callback, TASK_ERROR, isPopUpOn)));
+	}
+
+	/// <summary>A task that sends the request and, when it succeeds, hands the reply to store.</summary>
+	public APIRequestTask RequestTask<TReq, TRes>(WebAPI.RequestHeader<TReq, TRes> request, Action<TRes> store, bool requestRetry = true)
+		where TReq : WebAPI.RequestDataBase, new()
+		where TRes : WebAPI.ResponseData, new()
+	{
+		return APIRequestHelper.New(() => API_Request(request, (bool isSuccess, TRes response) =>
+		{
+			if (isSuccess)
+			{
+				store(response);
+			}
+		}, null), requestRetry);
 	}
 
 	private static IEnumerator NoAlert(WebAPIException exception)

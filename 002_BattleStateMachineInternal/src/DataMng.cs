@@ -20,33 +20,11 @@ public class DataMng
 
 	public APIRequestTask RequestUserMonster()
 	{
-		return APIRequestHelper.New(() =>
-		{
-			UserMonsterList request = new UserMonsterList();
-			request.queryData = new ReqData_UserMonsterList();
-			return APIUtil.Instance().API_Request(request, (bool isSuccess, RespDataUS_GetMonsterList response) =>
-			{
-				if (isSuccess)
-				{
-					RespDataUS_GetMonsterList = response;
-				}
-			}, null);
-		});
+		return APIUtil.Instance().RequestTask(new UserMonsterList { queryData = new ReqData_UserMonsterList() }, response => RespDataUS_GetMonsterList = response);
 	}
 
 	public APIRequestTask RequestMyPageData()
 	{
-		return APIRequestHelper.New(() =>
-		{
-			MyPageData request = new MyPageData();
-			request.queryData = new ReqData_MyPageData();
-			return APIUtil.Instance().API_Request(request, (bool isSuccess, RespDataMP_MyPage response) =>
-			{
-				if (isSuccess)
-				{
-					RespDataMP_MyPage = response;
-				}
-			}, null);
-		});
+		return APIUtil.Instance().RequestTask(new MyPageData { queryData = new ReqData_MyPageData() }, response => RespDataMP_MyPage = response);
 	}
 }

@@ -11,33 +11,11 @@ public class UserDataMng : Singleton<UserDataMng>
 
 	public APIRequestTask RequestPlayerInfo()
 	{
-		return APIRequestHelper.New(() =>
-		{
-			PlayerInfo request = new PlayerInfo();
-			request.queryData = new ReqData_PlayerInfo();
-			return APIUtil.Instance().API_Request(request, (bool isSuccess, RespDataUS_PlayerInfo response) =>
-			{
-				if (isSuccess)
-				{
-					playerInfo = response.playerInfo;
-				}
-			}, null);
-		});
+		return APIUtil.Instance().RequestTask(new PlayerInfo { queryData = new ReqData_PlayerInfo() }, response => playerInfo = response.playerInfo);
 	}
 
 	public APIRequestTask RequestUserSoulData()
 	{
-		return APIRequestHelper.New(() =>
-		{
-			UserSoulData request = new UserSoulData();
-			request.queryData = new ReqData_UserSoulData();
-			return APIUtil.Instance().API_Request(request, (bool isSuccess, RespDataUS_GetSoulInfo response) =>
-			{
-				if (isSuccess)
-				{
-					userSoulData = response.userSoulData;
-				}
-			}, null);
-		});
+		return APIUtil.Instance().RequestTask(new UserSoulData { queryData = new ReqData_UserSoulData() }, response => userSoulData = response.userSoulData);
 	}
 }
