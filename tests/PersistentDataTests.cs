@@ -52,6 +52,21 @@ public class PersistentDataTests
     }
 
     [Fact]
+    public void ASaveFileHoldingAnotherTypeIsRefusedBeforeItIsBuilt()
+    {
+        string file = TempFile();
+        byte[] bytes;
+        new TypeSerializeHelper().DataToBytes(new System.Collections.Generic.List<string> { "gold" }, out bytes);
+        File.WriteAllBytes(file, new CryptoHelper(null, null).EncryptWithDES(bytes));
+        Type error = null;
+        string text = "unset";
+        Step(new FileControlHelper().Read(file, e => error = e, d => text = d));
+        Assert.Equal(typeof(System.Runtime.Serialization.SerializationException), error);
+        Assert.Null(text);
+        File.Delete(file);
+    }
+
+    [Fact]
     public void ReadWithAnotherKeyFails()
     {
         string file = TempFile();

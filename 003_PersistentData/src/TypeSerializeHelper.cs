@@ -15,6 +15,7 @@ namespace PersistentData
                 try
                 {
                     BinaryFormatter bf = new BinaryFormatter();
+                    bf.Binder = new OnlyTypeBinder<T>();
                     data = (T)bf.Deserialize(stream);
                 }
                 catch (Exception exception)
@@ -41,5 +42,16 @@ namespace PersistentData
                 }
             }
         } // end of DataToBytes()
+
+        /// <summary> Binds only the type asked for, so the bytes can build no object of another type. </summary>
+        private sealed class OnlyTypeBinder<T> : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == typeof(T).FullName)
+                    return typeof(T);
+                throw new SerializationException(typeName);
+            }
+        }
     }
 }
