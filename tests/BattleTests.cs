@@ -120,6 +120,29 @@ public class BattleTests : EngineTest
     }
 
     [Fact]
+    public void ASingleTargetHitLeavesTheTargetsSleepingAllyAsleep()
+    {
+        TestBattle battle = Start(Settings("\"p1\"", "{ \"useEnemiesId\": [\"e_slime\", \"e_golem\"] }"));
+        RunToRound(battle, 1);
+        battle.players[0].ap = 0;
+        battle.enemies[1].currentSufferState.SetSufferState(new SufferStateProperty(new AffectEffectProperty { type = AffectEffect.Sleep, turnCount = 5, occurrenceRate = 1 }), null);
+        RunToRound(battle, 2);
+        Assert.True(battle.enemies[0].hp < battle.enemies[0].maxHp);
+        Assert.True(battle.enemies[1].currentSufferState.FindSufferState(SufferType.Sleep));
+    }
+
+    [Fact]
+    public void ASpeedOverItsLimitIsRecordedAsFraud()
+    {
+        TestBattle battle = Start(Settings("\"p1\"", "{ \"useEnemiesId\": [\"e_slime\", \"e_golem\"] }"));
+        RunToRound(battle, 1);
+        battle.enemies[1].currentSufferState.SetSufferState(new SufferStateProperty(new AffectEffectProperty { type = AffectEffect.SpeedUp, upPower = 1000, turnCount = 5 }), null);
+        Runner.RunUntil(() => battle.data.fraudDataLogs.Count > 0, 20000);
+        BattleStateMachineInternal.FraudDataLog fraud = Assert.Single(battle.data.fraudDataLogs, f => f.dataType == BattleStateMachineInternal.FraudDataType.OverflowMaxSpeed);
+        Assert.Equal(battle.enemies[1].name, fraud.characterName);
+    }
+
+    [Fact]
     public void AutoPlayTakesTheCostliestCheapDamageSkillOnlyWithFullApOnTheWeakestEnemy()
     {
         TestBattle battle = Start(Settings("\"p1\"", "{ \"useEnemiesId\": [\"e_slime\", \"e_golem\"] }"));

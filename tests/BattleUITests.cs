@@ -194,6 +194,19 @@ public class BattleUITests : EngineTest
     }
 
     [Fact]
+    public void ADestructAfterAnEffectThatKilledOneOfItsTargetsEndsTheWave()
+    {
+        StartInSkillSelect(sample => sample.Replace("\"p2\",", "").Replace("\"onEnableRandomValue\": true", "\"onEnableRandomValue\": false"));
+        SkillStatus attack = battle.data.playerCharacters[battle.data.currentSelectCharacter].skillStatus[0];
+        attack.affectEffect[0].effectNumbers = EffectNumbers.All;
+        attack.affectEffect.Add(new AffectEffectProperty { type = AffectEffect.Destruct, effectNumbers = EffectNumbers.All, hitRate = 1 });
+        battle.data.enemies[1].hp = 1;
+        Click(screen["skillButton0"].button[0]);
+        Click(screen["skillButton0"].button[0]);
+        Assert.True(Runner.RunUntil(() => battle.data.currentWaveNumber == 1, 20000));
+    }
+
+    [Fact]
     public void ALeaderWithoutALeaderSkillStartsTheBattleAndItsDescriptionOpens()
     {
         StartInSkillSelect(sample => sample.Replace("\"leaderCharacter\": 0", "\"leaderCharacter\": 1"));
@@ -292,6 +305,15 @@ public class BattleUITests : EngineTest
         StartInSkillSelect();
         Assert.Equal(UILocalizeString.Always__MenuDialogTitle, screen["menuDialog"].GetComponentInChildren<UIBattleLocalize>(true).GetComponent<UILabel>().text);
         Assert.Equal("1 / 2 WAVE Round 01", screen["ItemInfoField"].uiTextReplacer[0].GetComponent<UILabel>().text);
+
+        UILabel hidden = Scene.Add<UILabel>("Hidden");
+        GameObject closed = new GameObject("Closed");
+        hidden.transform.SetParent(closed.transform);
+        Localized(hidden.gameObject, BattleLocalizeIndex.Always__MenuDialogTitle);
+        closed.SetActive(false);
+        UIBattleLocalize.ApplyLocalize();
+        Assert.Equal(UILocalizeString.Always__MenuDialogTitle, hidden.text);
+        Assert.False(closed.activeSelf);
     }
 
     [Fact]

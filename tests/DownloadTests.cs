@@ -108,7 +108,7 @@ public class DownloadTests : EngineTest
     }
 
     [Fact]
-    public void TransferCopiesAFoldersFilesByExtension()
+    public void TransferCopiesAFoldersFilesByExtensionAndNoneThatIsGone()
     {
         string assets = Path.Combine(persistent, "project", "Assets", "StreamingAssets");
         Directory.CreateDirectory(Path.Combine(assets, "img"));
@@ -119,6 +119,13 @@ public class DownloadTests : EngineTest
         Assert.Equal("a", File.ReadAllText(Path.Combine(persistent, "Copied", "img", "a.png")));
         Assert.Equal("b", File.ReadAllText(Path.Combine(persistent, "Copied", "b.txt")));
         Assert.False(File.Exists(Path.Combine(persistent, "Copied", "c.dat")));
+
+        DataTransfer transfer = DataTransfer.Instance();
+        FileInfoData info = transfer.GetFileInfoData(assets, new[] { ".png", ".txt" });
+        File.Delete(Path.Combine(assets, "b.txt"));
+        transfer.Transfer("Again", info);
+        Assert.True(File.Exists(Path.Combine(persistent, "Again", "img", "a.png")));
+        Assert.False(File.Exists(Path.Combine(persistent, "Again", "b.txt")));
     }
 
     [Fact]

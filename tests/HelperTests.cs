@@ -82,7 +82,7 @@ public class SmallBehaviourTests : EngineTest
     }
 
     [Fact]
-    public void PinchIsPositiveWhilePartingNegativeWhileClosingZeroWithOneFinger()
+    public void PinchIsPositiveWhilePartingNegativeWhileClosingZeroWhileStillOrWithOneFinger()
     {
         PinchInOut pinch = new PinchInOut();
         Input.SetTouches(At(0, TouchPhase.Began), At(100, TouchPhase.Began));
@@ -91,6 +91,10 @@ public class SmallBehaviourTests : EngineTest
         Assert.Equal(30f, pinch.Value);
         Input.SetTouches(At(10, TouchPhase.Moved), At(110, TouchPhase.Moved));
         Assert.Equal(-30f, pinch.Value);
+        Input.SetTouches(At(10, TouchPhase.Stationary), At(110, TouchPhase.Stationary));
+        Assert.Equal(0f, pinch.Value);
+        Input.SetTouches(At(10, TouchPhase.Stationary), At(150, TouchPhase.Moved));
+        Assert.Equal(40f, pinch.Value);
         Input.SetTouches(At(10, TouchPhase.Moved));
         Assert.Equal(0f, pinch.Value);
     }

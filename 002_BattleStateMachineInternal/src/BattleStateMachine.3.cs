@@ -55,8 +55,8 @@ public partial class BattleStateMachine : MonoBehaviour
 			System.Action SEStopFunction = null;
 			var isTargetsStatus = targetStatus.ToArray();
 			AffectEffectProperty currentSuffer = status.affectEffect[currentSkillDetails];
-			// The array is sized to the whole target list, not targetLength. That is why the later
-			// sleep check can index it with targetStatus indices.
+			// The array is sized to the whole target list; only the first targetLength slots are
+			// set by an effect.
 			var onMissHit = new bool[isTargetsStatus.Length];
 			int hate = 0;
 			CameraParams currentTargetCamera;
@@ -441,16 +441,16 @@ public partial class BattleStateMachine : MonoBehaviour
 				}
 				// Sleeping targets that were hit get a wake-up roll. Here onMissHit reflects only
 				// the last hit.
-				for (int i = 0; i < targetStatus.Count; i++)
+				for (int i = 0; i < targetLength; i++)
 				{
-					if (!targetStatus[i].isDied && 
-						targetStatus[i].currentSufferState.
+					if (!isTargetsStatus[i].isDied && 
+						isTargetsStatus[i].currentSufferState.
 						FindSufferState(SufferStateProperty.SufferType.Sleep) &&
 						!onMissHit[i])
 					{
-						if (targetStatus[i].currentSufferState.
+						if (isTargetsStatus[i].currentSufferState.
 						onSleep.GetSleepGetupOccurrence(true)) {
-							targetStatus[i].currentSufferState.
+							isTargetsStatus[i].currentSufferState.
 								RemoveSufferState(SufferStateProperty.SufferType.Sleep);
 						}
 					}
@@ -527,14 +527,14 @@ public partial class BattleStateMachine : MonoBehaviour
 				List<CharacterStateControl> currentDeathCharacters = new List<CharacterStateControl>();
 				for (int targets = 0; targets < targetLength; targets++)
 				{
-					// A slot stays a miss unless OnHit succeeds. Dead targets are still counted in
-					// length but get no icon.
+					// A slot stays a miss unless OnHit succeeds. Dead targets are not counted in
+					// length and get no icon.
 					onMissHit[targets] = true;
-					length++;
 					if (isTargetsStatus[targets].isDied)
 					{
 						continue;
 					}
+					length++;
 					hitIconPosition.Add(GetCharacterCenterPosition2DFunction(isTargetsStatus[targets]));
 					if (currentSuffer.OnHit(currentCharacter,
 						isTargetsStatus[targets], false))

@@ -58,7 +58,7 @@ public partial class BattleStateMachine : MonoBehaviour
 
     private void FraudCheckOverflowMaxSpeed(CharacterStateControl character)
     {
-        if ((character.speed >= 0) || (character.speed < 500) || (character.randomedSpeed > character.speed)) {
+        if (((character.speed >= 0) && (character.speed < 500)) || (character.randomedSpeed > character.speed)) {
             return;
         }
         FraudCheckOverflowMaxSpeedOutputLog(character);

@@ -44,13 +44,13 @@ public partial class BattleStateMachine : MonoBehaviour
 
         #region FunctionsReference
         // Each call draws the gauge at the current position, then moves it forward by `interval`
-        // and animates from the old position to the new one. The full scale of the animation is
-        // maxLoading * interval = 120000. On the first call the gauge is drawn at 1 out of 12, and
-        // the animation runs from 1 to 10001 out of 120000.
+        // and animates from the old position to the new one. The full scale of both is
+        // maxLoading * interval = 120000. On the first call the gauge is drawn at 1 out of 120000,
+        // and the animation runs from 1 to 10001 out of 120000.
         Action Loading = () =>
         {
             //ロード前処理
-            ApplyLoadingGauge( currentLoading, maxLoading );
+            ApplyLoadingGauge( currentLoading, maxLoading * interval );
             currentLoading += interval;  //ロード前に割合計算し、ロード完了後に割合更新
 
             //ロードゲージアニメーション
@@ -1315,7 +1315,7 @@ public partial class BattleStateMachine : MonoBehaviour
         int current = 0;
         // This loop advances three things at once: the hit-effect groups one after another
         // (through `current`), the first camera-motion batch, and after it the second batch. It
-        // exits only when all three are finished.
+        // yields a frame on every pass and exits only when all three are finished.
         while ( !isCompleted || !isCompletedFast || !isCompletedSecond )
         {
             int count1 = 0;
@@ -1373,14 +1373,8 @@ public partial class BattleStateMachine : MonoBehaviour
                         isCompletedSecond = true;
                     }
                 }
-                else
-                {
-                    // This is the only yield in the loop, and it is reached only after both camera
-                    // batches are done. Until then the camera loads are stepped again on every
-                    // pass without waiting for a frame, while the hit-effect groups finish.
-                    yield return null;
-                }
             }
+            yield return null;
         }
         Loading();
         BattleDebug.Log( "スキルエフェクトカメラのロード: 完了" );

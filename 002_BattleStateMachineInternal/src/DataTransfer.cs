@@ -186,6 +186,13 @@ public class DataTransfer
 			while(!www_fid.isDone)
 			{
 			}
+			// A file that could not be read is not written.
+			if (www_fid.error != null)
+			{
+				Debug.LogError("============================== DataTransfer: " + webpath + " " + www_fid.error);
+				www_fid.Dispose();
+				continue;
+			}
 			savepath = Application.persistentDataPath + "/" + root_path + "/" + fid.fileList[i];
 			
 			//	パスの末尾のフォルダ以下の文字を削った．
@@ -204,6 +211,7 @@ public class DataTransfer
 			}
 			Directory.CreateDirectory(target);
 			File.WriteAllBytes(savepath, www_fid.bytes);
+			www_fid.Dispose();
 		}
 	}
 }

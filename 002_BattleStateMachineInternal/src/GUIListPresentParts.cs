@@ -368,6 +368,7 @@ public sealed class GUIListPresentParts : GUIListPartBS
 	{
 		if(getFlg == false)
 		{
+			getFlg = true;
 			reqRec = new PR_Req_PrizeReceiveIds();
 			reqRec.receiveType = 2;
 			reqRec.receiveIds = new string[]{Data.receiveId};
@@ -382,6 +383,7 @@ public sealed class GUIListPresentParts : GUIListPartBS
 				}
 				else
 				{
+					getFlg = false;
 					RestrictionInput.EndLoad();
 				}
 			}, false);

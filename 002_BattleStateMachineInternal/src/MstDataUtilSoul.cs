@@ -52,9 +52,9 @@ public class MstDataUtilSoul : MstDataUtilBase<MstDataUtilSoul>
     /// </summary>
     public string GetSoulNameById(string id)
     {
-        // No null check: an unknown ID makes GetSoulMById return null and this line throws
-        // NullReferenceException.
-        return GetSoulMById(id).soulName;
+        // An unknown ID gives null, as GetSoulMById does.
+        var soulM = GetSoulMById(id);
+        return (soulM != null) ? soulM.soulName : null;
     }
 
     /// <summary>
@@ -63,8 +63,8 @@ public class MstDataUtilSoul : MstDataUtilBase<MstDataUtilSoul>
     /// </summary>
     public string GetSoulNameById(int id)
     {
-        // Same as the string overload: an unknown ID throws here rather than returning null.
-        return GetSoulMById(id).soulName;
+        var soulM = GetSoulMById(id);
+        return (soulM != null) ? soulM.soulName : null;
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public class PinchInOut
 				// A new second finger resets both values, so the first reading is zero.
 				pre_pinchLength = pinchLength = Vector2.Distance(touch0.position, touch1.position);
 			}
-			else if (touch0.phase == TouchPhase.Moved && touch1.phase == TouchPhase.Moved)
+			else
 			{
 				pre_pinchLength = pinchLength;
 				pinchLength = Vector2.Distance(touch0.position, touch1.position);

@@ -49,7 +49,7 @@ public class TexDataLoader : MonoBehaviour
 
 	/// <summary>
 	/// falseCT is the count of entries still unloaded when the load starts; GetProgress divides by
-	/// it, so with zero pending entries the ratio is not a finite number.
+	/// it, and with zero pending entries gives 1.
 	/// </summary>
 	public void LoadData(List<TexInfoData> _list, System.Action<string> _actEndCallBack)
 	{
@@ -68,6 +68,11 @@ public class TexDataLoader : MonoBehaviour
 		}
 
 		this.progress = 0;
+		if (www != null)
+		{
+			www.Dispose();
+			www = null;
+		}
 
 		base.StartCoroutine(LoadDataWWW());
 	}
@@ -86,6 +91,10 @@ public class TexDataLoader : MonoBehaviour
 			if (!tid.isLoaded)
 			{
 				// httpリクエストを送る
+				if (www != null)
+				{
+					www.Dispose();
+				}
 				www = new WWW(tid.Url);
 				// レスポンスが返ってくるまで待機する
 				yield return www;
@@ -141,7 +150,7 @@ public class TexDataLoader : MonoBehaviour
 		
 		float f2 = falseCT - _falseCT;
 
-		progress = f2 / f1;
+		progress = (f1 > 0) ? f2 / f1 : 1;
 
 		float f3;
 		if (f2 < f1)

@@ -7,6 +7,7 @@ namespace UnityEngine
     {
         Began,
         Moved,
+        Stationary,
         Ended,
         Canceled,
     }

@@ -29,11 +29,10 @@ namespace BattleStateMachineInternal
 				return;
 			}
 			
-			// Remove drops only the first null entry per call; the null check inside the loop
-			// skips any that remain.
+			// Every destroyed entry is dropped here.
 			if(uiBattleLocalizes.Contains(null))
 			{
-				uiBattleLocalizes.Remove(null);
+				uiBattleLocalizes.RemoveAll(localizer => localizer == null);
 			}
 			
 			string stringTypeName = typeof(string).Name;
@@ -53,9 +52,9 @@ namespace BattleStateMachineInternal
 				//そのため、今だけアクティブを開けておく。
 				var notActiveList = new List<GameObject>();
 				GameObject workObject = localizer.gameObject;
-				// Walks up the hierarchy and switches on each inactive object. Only objects whose
-				// own activeSelf was false are recorded, so only those are switched off again
-				// afterwards.
+				// Walks up the hierarchy, up to the root, and switches on each inactive object. Only
+				// objects whose own activeSelf was false are recorded, so only those are switched
+				// off again afterwards.
 				while(!workObject.activeInHierarchy)
 				{
 					if(!workObject.activeSelf)
@@ -63,6 +62,10 @@ namespace BattleStateMachineInternal
 						notActiveList.Add(workObject);
 					}
 					workObject.SetActive(true);
+					if(workObject.transform.parent == null)
+					{
+						break;
+					}
 					workObject = workObject.transform.parent.gameObject;
 				}
 
