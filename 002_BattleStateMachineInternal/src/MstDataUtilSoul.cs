@@ -63,8 +63,7 @@ public class MstDataUtilSoul : MstDataUtilBase<MstDataUtilSoul>
     /// </summary>
     public string GetSoulNameById(int id)
     {
-        var soulM = GetSoulMById(id);
-        return (soulM != null) ? soulM.soulName : null;
+        return GetSoulNameById(id.ToString());
     }
 
     /// <summary>

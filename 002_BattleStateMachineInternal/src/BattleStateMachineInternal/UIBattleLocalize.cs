@@ -30,10 +30,7 @@ namespace BattleStateMachineInternal
 			}
 			
 			// Every destroyed entry is dropped here.
-			if(uiBattleLocalizes.Contains(null))
-			{
-				uiBattleLocalizes.RemoveAll(localizer => localizer == null);
-			}
+			uiBattleLocalizes.RemoveAll(localizer => localizer == null);
 			
 			string stringTypeName = typeof(string).Name;
 			string textReplacerValueTypeName = typeof(TextReplacerValue).Name;
