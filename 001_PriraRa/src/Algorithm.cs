@@ -75,17 +75,17 @@ namespace PriraRa
                 // Only this branch parses text. KeyID and the midpoint's field must hold integer
                 // text within Int32 range, or Int32.Parse throws FormatException or
                 // OverflowException.
-                int EqueValueComparison = Int32.Parse(KeyID);
-                int GreaterValueComparison = Int32.Parse((string)_SelectType.GetField(CompareFieldName).GetValue(Array[MedIndex]));
+                int KeyValue = Int32.Parse(KeyID);
+                int MedValue = Int32.Parse((string)_SelectType.GetField(CompareFieldName).GetValue(Array[MedIndex]));
 
                 // Narrowing assumes the elements in range are sorted ascending by the parsed field
                 // value. On unsorted data the recursion can pass over the match, and the full scan
                 // below still finds it.
-                if (GreaterValueComparison > EqueValueComparison)
+                if (MedValue > KeyValue)
                 {
                     return BinarySearch<T>(Array, KeyID, SearchRangeStart, (MedIndex - 1), CompareFieldName, BinarySearchPermissibleLength);
                 }
-                else if (GreaterValueComparison < EqueValueComparison)
+                else if (MedValue < KeyValue)
                 {
                     return BinarySearch<T>(Array, KeyID, (MedIndex + 1), SearchRangeEnd, CompareFieldName, BinarySearchPermissibleLength);
                 }
@@ -158,14 +158,14 @@ namespace PriraRa
                     MedIndex++;
                 }
 
-                int EqueValueComparison = Int32.Parse(KeyID);
-                int GreaterValueComparison = Int32.Parse((string)_SelectType.GetField(CompareFieldName).GetValue(ListArray[MedIndex]));
+                int KeyValue = Int32.Parse(KeyID);
+                int MedValue = Int32.Parse((string)_SelectType.GetField(CompareFieldName).GetValue(ListArray[MedIndex]));
 
-                if (GreaterValueComparison > EqueValueComparison)
+                if (MedValue > KeyValue)
                 {
                     return BinarySearch<T>(ListArray, KeyID, SearchRangeStart, (MedIndex - 1), CompareFieldName, BinarySearchPermissibleLength);
                 }
-                else if (GreaterValueComparison < EqueValueComparison)
+                else if (MedValue < KeyValue)
                 {
                     return BinarySearch<T>(ListArray, KeyID, (MedIndex + 1), SearchRangeEnd, CompareFieldName, BinarySearchPermissibleLength);
                 }
@@ -241,14 +241,14 @@ namespace PriraRa
                     MedIndex++;
                 }
 
-                int EqueValueComparison = Int32.Parse(KeyID_1);
-                int GreaterValueComparison = Int32.Parse((string)_SelectType.GetField(CompareFieldName_1).GetValue(Array[MedIndex]));
+                int KeyValue = Int32.Parse(KeyID_1);
+                int MedValue = Int32.Parse((string)_SelectType.GetField(CompareFieldName_1).GetValue(Array[MedIndex]));
 
-                if (GreaterValueComparison > EqueValueComparison)
+                if (MedValue > KeyValue)
                 {
                     return BinarySearch<T>(Array, KeyID_1, KeyID_2, SearchRangeStart, (MedIndex - 1), CompareFieldName_1, CompareFieldName_2, BinarySearchPermissibleLength);
                 }
-                else if (GreaterValueComparison < EqueValueComparison)
+                else if (MedValue < KeyValue)
                 {
                     return BinarySearch<T>(Array, KeyID_1, KeyID_2, (MedIndex + 1), SearchRangeEnd, CompareFieldName_1, CompareFieldName_2, BinarySearchPermissibleLength);
                 }
@@ -334,16 +334,16 @@ namespace PriraRa
                     MedIndex++;
                 }
 
-                int EqueValueComparison = Int32.Parse(KeyID);
+                int KeyValue = Int32.Parse(KeyID);
 
                 _ParentType = _Type.GetField(CompareParentFieldName).GetValue(ListArray[MedIndex]).GetType();
-                int GreaterValueComparison = Int32.Parse((string)_ParentType.GetField(CompareFieldName).GetValue(_Type.GetField(CompareParentFieldName).GetValue(ListArray[MedIndex])));
+                int MedValue = Int32.Parse((string)_ParentType.GetField(CompareFieldName).GetValue(_Type.GetField(CompareParentFieldName).GetValue(ListArray[MedIndex])));
 
-                if (GreaterValueComparison > EqueValueComparison)
+                if (MedValue > KeyValue)
                 {
                     return BinarySearch<T>(ListArray, KeyID, SearchRangeStart, (MedIndex - 1), CompareFieldName , CompareParentFieldName , BinarySearchPermissibleLength);
                 }
-                else if (GreaterValueComparison < EqueValueComparison)
+                else if (MedValue < KeyValue)
                 {
                     return BinarySearch<T>(ListArray, KeyID, (MedIndex + 1), SearchRangeEnd, CompareFieldName, CompareParentFieldName, BinarySearchPermissibleLength);
                 }
