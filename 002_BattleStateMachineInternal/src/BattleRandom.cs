@@ -28,8 +28,7 @@ using System;
 		{
 			get
 			{
-				float result = BattleRandom.Range(0f, 1f);
-				return result;
+				return BattleRandom.Range(0f, 1f);
 			}
 		}
 		public static int seed
@@ -45,12 +44,10 @@ using System;
 		public static int Range(int min, int max)
 		{
 			// Next excludes max, so Range(1, 6) yields 1 through 5.
-			int result = BattleRandom.Instance.Next(min, max);
-			return result;
+			return BattleRandom.Instance.Next(min, max);
 		}
 		public static float Range(float min, float max)
 		{
-			double num = (double)((float)(BattleRandom.Instance.NextDouble() * ((double)max - (double)min) + (double)min));
-			return (float)num;
+			return (float)(BattleRandom.Instance.NextDouble() * ((double)max - min) + min);
 		}
 	}

@@ -77,6 +77,6 @@ public class EggManager
 		EggType type = StringToEggType(eggType);
 		string id = GetEggId(type);
 		// For example, "10002" gives Blue, and the path is "Cutscenes/Egg_Blue".
-		return "Cutscenes/" + id;
+		return rootDirectories + "/" + id;
 	}
 }

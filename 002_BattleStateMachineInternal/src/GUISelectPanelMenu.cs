@@ -36,12 +36,12 @@ public class GUISelectPanelMenu : GUISelectPanelBSPartsUD
 				GameObject rel = AddBuildPart();
 				rel.name = md.name;
 
-				GUIListPartsMenu rwp_   = rel.GetComponent<GUIListPartsMenu>();
+				GUIListPartsMenu partsMenu = rel.GetComponent<GUIListPartsMenu>();
 
-				if(rwp_ != null)
+				if(partsMenu != null)
 				{
-					rwp_.SetOriginalPos(new Vector3(0, preY, -5.0f));
-					rwp_.MData = md;
+					partsMenu.SetOriginalPos(new Vector3(0, preY, -5.0f));
+					partsMenu.MData = md;
 				}
 			
 				preY -= prtH;

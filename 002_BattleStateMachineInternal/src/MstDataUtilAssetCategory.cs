@@ -49,8 +49,7 @@ public class MstDataUtilAssetCategory : MstDataUtilBase<MstDataUtilAssetCategory
     /// </summary>
     public GameWebAPI.RespDataMA_GetAssetCategoryM.AssetCategoryM GetAssetCategoryMById(string id)
     {
-        GameWebAPI.RespDataMA_GetAssetCategoryM array = MasterDataMng.Instance().RespDataMA_AssetCategoryM;
-        foreach (var category in array.assetCategoryM) {
+        foreach (var category in MasterDataMng.Instance().RespDataMA_AssetCategoryM.assetCategoryM) {
             if (category.assetCategoryId == id) {
                 return category;
             }
@@ -81,15 +80,11 @@ public class MstDataUtilAssetCategory : MstDataUtilBase<MstDataUtilAssetCategory
     {
         // int.Parse throws FormatException for non-numeric text and ArgumentNullException for
         // null.
-        int num = int.Parse(id);
-
-        return GetAssetCategoryIconName(num);
+        return GetAssetCategoryIconName(int.Parse(id));
     }
     public string GetAssetCategoryUnit(string id)
     {
-        int num = int.Parse(id);
-
-        return GetAssetCategoryUnit(num);
+        return GetAssetCategoryUnit(int.Parse(id));
     }
     public string GetAssetCategoryUnit(int id)
     {
@@ -99,10 +94,7 @@ public class MstDataUtilAssetCategory : MstDataUtilBase<MstDataUtilAssetCategory
     //category が Soul なら ソウル、そうじゃないならcategoryから名前を取得する
     public string GetTitleById_Nosy(string categoryId, string uniqueID)
     {
-        int num1 = int.Parse(categoryId);
-        int num2 = int.Parse(uniqueID);
-
-        return GetTitleById_Nosy(num1, num2);
+        return GetTitleById_Nosy(int.Parse(categoryId), int.Parse(uniqueID));
     }
 
     /// <summary>
@@ -111,11 +103,11 @@ public class MstDataUtilAssetCategory : MstDataUtilBase<MstDataUtilAssetCategory
     /// </summary>
     public string GetTitleById_Nosy(int categoryId, int uniqeID)
     {
-        var monsterInstance =  MstDataUtilSoul.Instance;
+        var soulInstance =  MstDataUtilSoul.Instance;
         string result = string.Empty;
         
-        if (monsterInstance.IsCategoryIsSoul(categoryId) == true) {
-            result = monsterInstance.GetSoulNameById(uniqeID);
+        if (soulInstance.IsCategoryIsSoul(categoryId) == true) {
+            result = soulInstance.GetSoulNameById(uniqeID);
         } else {
             result = GetAssetCategoryTitleById(categoryId);
         }
@@ -124,10 +116,7 @@ public class MstDataUtilAssetCategory : MstDataUtilBase<MstDataUtilAssetCategory
     }
     public string GetIconNameOrPath_Nosy(string categoryId,string uniqueID)
     {
-        int num1 = int.Parse(categoryId);
-        int num2 = int.Parse(uniqueID);
-
-        return GetIconNameOrPath_Nosy(num1,num2);
+        return GetIconNameOrPath_Nosy(int.Parse(categoryId), int.Parse(uniqueID));
     }
     /// <summary>
     /// Same split for icons: the soul icon for soul categories, otherwise the fixed per-category
@@ -135,12 +124,12 @@ public class MstDataUtilAssetCategory : MstDataUtilBase<MstDataUtilAssetCategory
     /// </summary>
     public string GetIconNameOrPath_Nosy(int categoryId,int uniqeID)
     {
-        var monsterInstance = MstDataUtilSoul.Instance;
+        var soulInstance = MstDataUtilSoul.Instance;
         string result = "";
 
-        if (monsterInstance.IsCategoryIsSoul(categoryId) == true)
+        if (soulInstance.IsCategoryIsSoul(categoryId) == true)
         {
-            result = monsterInstance.GetSoulIconName(uniqeID);
+            result = soulInstance.GetSoulIconName(uniqeID);
         }else{
             result = GetAssetCategoryIconName(categoryId);
         }
