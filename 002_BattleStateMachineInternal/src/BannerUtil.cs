@@ -169,7 +169,7 @@ public class BannerUtil : MonoBehaviour
 		}
 		else
 		{
-			CorrectAllEventBannerTexture2d();
+			CollectAllEventBannerTexture2d();
 		}
 		
 		// When this is true, the callback fires only after a complete download. When false,
@@ -213,7 +213,7 @@ public class BannerUtil : MonoBehaviour
 				TexDataLoader.Instance().SaveTexInfoDataListC(eventBannerTexInfoListC, save_filepath, save_filename);
 				
 				//全Texture2d取得．
-				CorrectAllEventBannerTexture2d();
+				CollectAllEventBannerTexture2d();
 				
 				//終了処理（次へ進めます．）
 				actCallBackDEB.Invoke(0);
@@ -249,16 +249,15 @@ public class BannerUtil : MonoBehaviour
 	{
 		if (DLEBDialog != null)
 		{
-			float per = TexDataLoader.Instance().GetProgress();
 			// The dialog shows the loader value times 100, so 0.25 displays as 25.
-			DLEBDialog.progress = per * 100.0f;
+			DLEBDialog.progress = TexDataLoader.Instance().GetProgress() * 100.0f;
 			Debug.Log("=================================== APIUtil.EVENT_BANNER_DOWNLOAD PROGRESS = " + DLEBDialog.progress.ToString());
 		}
 	}
 	
 	//即時取得できるテクスチャを変換する．
 	//Download完了時に呼ぶこと！！
-	void CorrectAllEventBannerTexture2d()
+	void CollectAllEventBannerTexture2d()
 	{
 		//	全Texture2d設定．
 
@@ -277,8 +276,8 @@ public class BannerUtil : MonoBehaviour
 				// The size is a placeholder. LoadImage resizes the texture to the decoded image.
 				Texture2D tex2d = new Texture2D(0, 0);
 				tex2d.LoadImage(img_bin);
-				Debug.Log("=================================== APIUtil.CorrectAllEventBannerTexture2d =W= " + tex2d.width.ToString());
-				Debug.Log("=================================== APIUtil.CorrectAllEventBannerTexture2d =H= " + tex2d.height.ToString());
+				Debug.Log("=================================== APIUtil.CollectAllEventBannerTexture2d =W= " + tex2d.width.ToString());
+				Debug.Log("=================================== APIUtil.CollectAllEventBannerTexture2d =H= " + tex2d.height.ToString());
 				// The first entry for an id wins. Add would throw on a duplicate key.
 				if (eventBannerTexDataTable.ContainsKey(texInfoDataList[i].id) == false)
 				{
@@ -300,8 +299,7 @@ public class BannerUtil : MonoBehaviour
 				return null;
 			}
 
-			Texture2D tex2d = eventBannerTexDataTable[eventId];
-			return tex2d;
+			return eventBannerTexDataTable[eventId];
 		}
 		else
 		{

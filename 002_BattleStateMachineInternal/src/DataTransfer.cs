@@ -63,7 +63,7 @@ public class DataTransfer
 		fid.curPath = path;
 		
 		//	宛先情報取得．
-		CorrectFileList(fid);
+		CollectFileList(fid);
 
 		//	不要なパスを取っ払う．
 		string rmPath_StreamingAssets = "Assets/StreamingAssets/";
@@ -89,7 +89,7 @@ public class DataTransfer
 	}
 	
 	//	宛先情報取得．
-	private void CorrectFileList(FileInfoData fid)
+	private void CollectFileList(FileInfoData fid)
 	{
 		DirectoryInfo currentFolder = new DirectoryInfo(fid.curPath);
 		
@@ -102,7 +102,7 @@ public class DataTransfer
 			// sibling folders start from this folder.
 			fid.curPath = fid.curPath + childPath;
 			//再帰呼び出し．
-			CorrectFileList(fid);
+			CollectFileList(fid);
 			
 			// "Assets/Resources/img" minus "/img" gives back "Assets/Resources".
 			int index = fid.curPath.Length - childPath.Length;
@@ -139,8 +139,7 @@ public class DataTransfer
 		if (jsonFile != null)
 		{
 			//	JSONオブジェクトからFileInfoDataに変換．
-			FileInfoData fid = JsonMapper.ToObject<FileInfoData>(jsonFile.text);
-			return fid;
+			return JsonMapper.ToObject<FileInfoData>(jsonFile.text);
 		}
 		else
 		{

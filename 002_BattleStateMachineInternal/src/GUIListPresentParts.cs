@@ -200,8 +200,6 @@ public sealed class GUIListPresentParts : GUIListPartBS
 					dc.AddWidgetDepth(micon.transform, w.depth + 10 );
 			}
 			
-			DepthController dep = micon.GetDepthController();
-			
 			break;
 		case MasterDataMng.AssetCategory.DIGI_STONE:
 			sprName = "Common02_LB_Stone";

@@ -146,8 +146,8 @@ public class GUIScreenDownLoad : GUIScreen
 							pct.text = (int)(ui[idx].progress * 100.0f) + "%";
 						}
 						if( ch.name == "TXT_LOADING" ){
-							GameStringsFont banana = ch.gameObject.GetComponent<GameStringsFont>();
-							banana.text = ui[idx].name;
+							GameStringsFont loadingText = ch.gameObject.GetComponent<GameStringsFont>();
+							loadingText.text = ui[idx].name;
 						}
 					}
 
@@ -173,8 +173,8 @@ public class GUIScreenDownLoad : GUIScreen
 							pct.text = (int)((cntAsset / all ) * 100.0f) + "%";
 						}
 						if( ch.name == "TXT_LOADING" ){
-							GameStringsFont banana = ch.gameObject.GetComponent<GameStringsFont>();
-							banana.text = "ダウンロード中・・・";
+							GameStringsFont loadingText = ch.gameObject.GetComponent<GameStringsFont>();
+							loadingText.text = "ダウンロード中・・・";
 						}
 					}
 					if( !dbg_mode ){
@@ -205,8 +205,8 @@ public class GUIScreenDownLoad : GUIScreen
 									pct.text = (int)(odsl[odcur].www.progress * 100.0f) + "%";
 								}
 								if( ch.name == "TXT_LOADING" ){
-									GameStringsFont banana = ch.gameObject.GetComponent<GameStringsFont>();
-									banana.text = odsl[odcur].abInfo.abName;
+									GameStringsFont loadingText = ch.gameObject.GetComponent<GameStringsFont>();
+									loadingText.text = odsl[odcur].abInfo.abName;
 								}
 							}
 							

@@ -64,7 +64,7 @@ public class GUIScreenMenu : GUIScreen
 			MenuData md = new MenuData();
 
 			// strs has five entries, so only indices 0 to 4 may read it.
-			if(i < 5)
+			if(i < strs.Length)
 			{
 				md.name = strs[i];
 			}

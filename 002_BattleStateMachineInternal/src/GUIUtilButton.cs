@@ -28,10 +28,9 @@ public class GUIUtilButton : GUICollider
 		UISprite sprite = gameObject.GetComponent<UISprite>();
 		sprite.spriteName = sprName;
 		sprite.MakePixelPerfect();
-		Rect rec = new Rect(0,0,sprite.width,sprite.height);
 		Vector3 vs = bc.size;
-		vs.x = rec.width;
-		vs.y = rec.height;
+		vs.x = sprite.width;
+		vs.y = sprite.height;
 		bc.size = vs;
 	}
 

@@ -103,8 +103,7 @@ public class MstDataUtilSoul : MstDataUtilBase<MstDataUtilSoul>
     {
         // int.Parse throws FormatException on non-numeric text and ArgumentNullException on null,
         // so callers must pass a numeric category ID.
-        var id = int.Parse(ctgId);
-        return IsCategoryIsSoul(id);
+        return IsCategoryIsSoul(int.Parse(ctgId));
     }
 
     /// <summary>
@@ -112,8 +111,6 @@ public class MstDataUtilSoul : MstDataUtilBase<MstDataUtilSoul>
     /// </summary>
     public bool IsCategoryIsSoul(int ctgId)
     {
-        int five = CATEGORY_ID;
-        // True only for CATEGORY_ID, 14; the local's name does not match its value.
-        return ctgId == five;
+        return ctgId == CATEGORY_ID;
     }
 }

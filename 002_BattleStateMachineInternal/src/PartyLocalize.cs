@@ -6,9 +6,7 @@ public class PartyLocalize
 	public static string MaxLevelFormat(string nowLevel, string maxLevel)
 	{
 		// Example: "12" and "50" give "12/50".
-		string wk = string.Format("{0}/{1}", nowLevel, maxLevel);
-
-		return wk;
+		return string.Format("{0}/{1}", nowLevel, maxLevel);
 	}
 
 	//最大LVを += "/最大Lv" + 成長率の色付け Ver
@@ -27,7 +25,6 @@ public class PartyLocalize
 	public static string NextLevelFormat(string nextLevel)
 	{
 		// nextLevel is inserted as given, e.g. "120" gives あと120EXPでLv.UP.
-		string wk = string.Format("あと{0}EXPでLv.UP", nextLevel);
-		return wk;
+		return string.Format("あと{0}EXPでLv.UP", nextLevel);
 	}
 }

@@ -135,8 +135,8 @@ public class TexDataLoader : MonoBehaviour
 	{
 		// Example: 4 pending at start, 1 still pending now gives 3/4, plus a quarter of the
 		// current request's progress.
-		float f1 = falseCT;
-		int _falseCT = 0;
+		float pendingAtStart = falseCT;
+		int pending = 0;
 
 		for (int i = 0; i < list.Count; i++)
 		{
@@ -144,27 +144,27 @@ public class TexDataLoader : MonoBehaviour
 
 			if (!tid.isLoaded)
 			{
-				_falseCT++;
+				pending++;
 			}
 		}
 		
-		float f2 = falseCT - _falseCT;
+		float loaded = falseCT - pending;
 
-		progress = (f1 > 0) ? f2 / f1 : 1;
+		progress = (pendingAtStart > 0) ? loaded / pendingAtStart : 1;
 
-		float f3;
-		if (f2 < f1)
+		float current;
+		if (loaded < pendingAtStart)
 		{
 			// Adds the share of the request in flight, weighted as one entry out of the starting
 			// count.
-			f3 = (1 / f1) * www.progress;
+			current = (1 / pendingAtStart) * www.progress;
 		}
 		else
 		{
-			f3 = 0;
+			current = 0;
 		}
 		
-		progress += f3;
+		progress += current;
 
 		return progress;
 	}
