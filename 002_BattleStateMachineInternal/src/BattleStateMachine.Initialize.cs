@@ -608,7 +608,7 @@ public partial class BattleStateMachine : MonoBehaviour
                 passiveId = "none";
                 break;
             case SkillType.InheritanceTechnique:
-                invocationId = invocationId = "EFF_COM_SKILL";
+                invocationId = "EFF_COM_SKILL";
                 passiveId = skillStatus.prefabId;
                 break;
             }
@@ -1081,7 +1081,7 @@ public partial class BattleStateMachine : MonoBehaviour
                 passiveId = "none";
                 break;
             case SkillType.InheritanceTechnique:
-                invocationId = invocationId = "EFF_COM_SKILL";
+                invocationId = "EFF_COM_SKILL";
                 passiveId = skillStatusTemp[ i ].prefabId;
                 break;
             }

@@ -101,7 +101,6 @@ public partial class BattleStateMachine : MonoBehaviour
 					currentTargetCamera = battleStateData.targetProtectCameraMotion;
 				}
 			}
-			var isTargetsParams = isTargetsStatus;
 			hitIconPosition.Clear();
 			damage.Clear();
 			isMiss.Clear();
@@ -110,7 +109,7 @@ public partial class BattleStateMachine : MonoBehaviour
 			int exitHit = 0;
 			int targetLength;
 			if (status.affectEffect[currentSkillDetails].effectNumbers == EffectNumbers.All)
-				targetLength = isTargetsParams.Length;
+				targetLength = isTargetsStatus.Length;
 			else
 				targetLength = 1;
 			// This check runs after the per-effect lists are cleared. When the first effect fully
@@ -130,7 +129,7 @@ public partial class BattleStateMachine : MonoBehaviour
 				isAllTargetDead = true;
 			if (isAllTargetDead)
 				continue;
-			MotionResetAliveCharacterActionVoid(isTargetsParams);
+			MotionResetAliveCharacterActionVoid(isTargetsStatus);
 			// The attacker's motion is reset only once per skill, not once per effect.
 			if (!resetted)
 			{
@@ -396,14 +395,13 @@ public partial class BattleStateMachine : MonoBehaviour
 						cameraMotion.StopCameraShake();
 					}
 				}
-				var TotalCounterReflectionDamageCalc = TotalCounterReflectionDamage;
 				// Any row that holds a -1 is removed in full, so that target's counter for every
 				// hit is cancelled. The i-- step keeps the index right after RemoveAt.
-				for (int i = 0; i < TotalCounterReflectionDamageCalc.Count; i++)
+				for (int i = 0; i < TotalCounterReflectionDamage.Count; i++)
 				{
-					for (int l = 0; l < TotalCounterReflectionDamageCalc[i].Length; l++)
+					for (int l = 0; l < TotalCounterReflectionDamage[i].Length; l++)
 					{
-						if (TotalCounterReflectionDamageCalc[i][l] == -1)
+						if (TotalCounterReflectionDamage[i][l] == -1)
 						{
 							TotalCounterReflectionDamage.RemoveAt(i);
 							i--;
@@ -550,7 +548,7 @@ public partial class BattleStateMachine : MonoBehaviour
 				}
 				AfterEnemyDeadFunction(currentDeathCharacters.ToArray());
 				ApplyShowHitIcon(currentSuffer.type, length, hitIconPosition.ToArray(),
-					isMiss.ToArray(), (Strength[])null, (int[])null);
+					isMiss.ToArray(), null, null);
 				if (cameraMotion != null)
 				{
 					cameraMotion.PlayCameraShake();
@@ -658,7 +656,7 @@ public partial class BattleStateMachine : MonoBehaviour
 				}
 				AfterEnemyDeadFunction(instantDeathCharacters.ToArray());
 				ApplyShowHitIcon(currentSuffer.type, length, hitIconPosition.ToArray(),
-										isMiss.ToArray(), isWeak.ToArray(), (int[])null);
+										isMiss.ToArray(), isWeak.ToArray(), null);
 				if (currentSuffer.type == AffectEffect.InstantDeath)
 				{
 					if (cameraMotion != null)
@@ -876,7 +874,7 @@ public partial class BattleStateMachine : MonoBehaviour
 					isMiss.Add(onMissHit[targets]);
 				}
 				ApplyShowHitIcon(currentSuffer.type, length, hitIconPosition.ToArray(),
-										isMiss.ToArray(), (Strength[])null, damage.ToArray());
+										isMiss.ToArray(), null, damage.ToArray());
 				yield return StartCoroutine(PlayHitAnimationAction(currentSuffer.effectNumbers, targetLength,
 					isTargetsStatus, currentSuffer.type, _property.multiHitIntervalWaitSecond, onMissHit, null, false));
 			}

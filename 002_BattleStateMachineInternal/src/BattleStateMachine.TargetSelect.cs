@@ -26,7 +26,7 @@ public partial class BattleStateMachine : MonoBehaviour
 				{
 					if (!nowCharacters.isDied)
 					{
-						nowCharacters.CharacterParams.collider.enabled = (!isOnlyEnemyTarget && !isMine) ? true : false;
+						nowCharacters.CharacterParams.collider.enabled = !isOnlyEnemyTarget && !isMine;
 					}
 					else
 					{

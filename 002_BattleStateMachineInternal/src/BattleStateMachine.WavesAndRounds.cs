@@ -422,7 +422,7 @@ public partial class BattleStateMachine : MonoBehaviour
             positions.Add(GetCharacterCenterPosition2DFunction(character));
             damage.Add(poison);
         }
-        ApplyShowHitIcon(AffectEffect.Poison, poisoned.Count, positions.ToArray(), new bool[poisoned.Count], (Strength[])null, damage.ToArray());
+        ApplyShowHitIcon(AffectEffect.Poison, poisoned.Count, positions.ToArray(), new bool[poisoned.Count], null, damage.ToArray());
         yield return StartCoroutine(PlayHitAnimationAction(EffectNumbers.All, poisoned.Count, poisoned.ToArray(), AffectEffect.Poison, property.multiHitIntervalWaitSecond, new bool[poisoned.Count], null, false));
         StopCameraMotionAction(battleStateData.poisonHitCameraMotion);
         ApplyHideHitIcon();

@@ -636,14 +636,12 @@ using UnityEngine;
             var task = APIRequestHelper.New(taskImpl, retry);
             // The error handler captures the task itself, which is why the task is built first and
             // OnError is assigned after it.
-            Func<WebAPIException, IEnumerator> onError = (WebAPIException exception) =>
+            task.OnError = (WebAPIException exception) =>
             {
                 return APIRequest_ExceptionAlert(exception, retry, task);
             };
-            task.OnError = onError;
             // Passes an empty completion callback. Results reach the caller only through action.
-            var impl = task.Start(() => { }, null);
-            StartCoroutine(impl);
+            StartCoroutine(task.Start(() => { }, null));
         }
 
         /// <summary>
