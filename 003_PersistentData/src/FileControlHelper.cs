@@ -71,7 +71,7 @@ namespace PersistentData
 
         public IEnumerator Decrypt(byte[] bytes, Action<string> onCompleted)
         {
-            DecryptOperation<string> async = new DecryptOperation<string>()
+            DecryptOperation<string> operation = new DecryptOperation<string>()
             {
                 cryptoHelper = GetCryptoHelper(),
                 serializeHelper = new TypeSerializeHelper(),
@@ -80,13 +80,13 @@ namespace PersistentData
                 serializeData = bytes,
             };
 
-            Thread threadDecrypt = new Thread(async.DecryptAndDeserialize);
+            Thread threadDecrypt = new Thread(operation.DecryptAndDeserialize);
             threadDecrypt.Start();
 
-            while (!async.isFinished)
+            while (!operation.isFinished)
                 yield return null;
 
-            onCompleted(async.deserializeData);
+            onCompleted(operation.deserializeData);
         }
     }
 }
